@@ -1,0 +1,14 @@
+using ETModel;
+
+namespace ETHotfix
+{
+    public class CMD_A2M_ADMIN_OPER : AInnerCommand
+    {
+        public override ushort MsgID => 1006;
+        public override ETTask<DData> Handle(DData args)
+        {
+            // Only cmd and the nested args reach the web admin; all other keys are dropped.
+            return WebAdminSystem.Request(SingleComponent<WebAdminComponent>.Instance, args.QueryString<string>("cmd", null), args.QueryData("args"));
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using ETModel;
+
+namespace ETHotfix
+{
+    public class CMD_G2L_TRANSFER_ROLE : AInnerCommand
+    {
+        public override ushort MsgID => 4014;
+        public override ETTask<DData> Handle(DData args)
+        {
+            // account names the current owner and target the receiver; absent keys reach the
+            // service as null rather than being rejected.
+            string source = args.QueryString<string>("account", null);
+            string target = args.QueryString<string>("target", null);
+            int dist = args.QueryInt("dist", 0);
+            string role = args.QueryString<string>("role", null);
+            return LoginServerComponentSystem.CMD_G2L_TRANSFER_ROLE(SingleComponent<LoginServerComponent>.Instance, source, target, dist, role);
+        }
+    }
+}

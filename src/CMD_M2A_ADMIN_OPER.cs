@@ -1,0 +1,14 @@
+using ETModel;
+
+namespace ETHotfix
+{
+    public class CMD_M2A_ADMIN_OPER : AInnerCommand
+    {
+        public override ushort MsgID => 1005;
+        public override ETTask<DData> Handle(DData args)
+        {
+            // Same admin handler as 1007, but here the caller receives its result.
+            return AdminSystem.Handle(SingleComponent<AdminComponent>.Instance, args);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using ETModel;
+
+namespace ETHotfix
+{
+    public class LoginChannelQian2 : LoginChannelQian
+    {
+        public override string Channel => ChannelHelper.Foramt(GameChannel.Qian);
+        protected override string IOS_APP_ID => "1470";
+    }
+}
