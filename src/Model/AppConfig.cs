@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace ETModel
+{
+    /// <summary>The settings of this process and the inner addresses of the other servers of the cluster.</summary>
+    public class AppConfig
+    {
+        public int DistId { get; set; }
+        public long OpenTime { get; set; }
+        public bool EnableAntiAddiction { get; set; }
+
+        /// <summary>host:port of this process's inner TCP listener; port 0 takes a free one.</summary>
+        public string InnerAddress { get; set; } = "127.0.0.1:0";
+
+        /// <summary>Servers run by other processes; an app type this process runs resolves to itself.</summary>
+        public List<ServerAddress> Servers { get; set; } = new List<ServerAddress>();
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Net;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace ETModel
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            try
+            {
+                Start(args.Length > 0 ? args[0] : "config/AllServer.json");
+            }
+            catch (Exception e)
+            {
+                Log.Error($"start failed: {e.Message}");
+                return 1;
+            }
+            using var stopped = new ManualResetEventSlim();
+            Action<PosixSignalContext> stop = context =>
+            {
+                context.Cancel = true;
+                stopped.Set();
+            };
+            using (PosixSignalRegistration.Create(PosixSignal.SIGINT, stop))
+            using (PosixSignalRegistration.Create(PosixSignal.SIGTERM, stop))
+            {
+                stopped.Wait();
+            }
+            Stop();
+            return 0;
+        }
+
+        /// <summary>Loads the settings, registers every handler and starts the listeners of this process.</summary>
+        public static void Start(string settingsPath)
+        {
+            App.Load(settingsPath);
+            InnerCommand.Register(typeof(Program).Assembly);
+            InnerCommand.Listen(IPEndPoint.Parse(App.Config.InnerAddress));
+            Log.Info($"started {App.AppType} app {App.AppId}, inner {InnerCommand.LocalEndPoint}");
+        }
+
+        public static void Stop()
+        {
+            InnerCommand.Stop();
+            Log.Info("stopped");
+        }
+    }
+}
