@@ -13,6 +13,7 @@ namespace ETHotfix
 {
     public static class CupMatchSystem
     {
+        public static ETTask<DData> CMD_CS2G_ZONECUP_VOTE(this CupMatchComponent self, Role role, string me, DData args) => self.Answer(nameof(CMD_CS2G_ZONECUP_VOTE), args);
         public static ETTask MSG_CS2G_ZONECUP_RESET(this CupMatchComponent self, DData args) => self.Note(nameof(MSG_CS2G_ZONECUP_RESET), args);
         public static ETTask MSG_CS2G_ZONECUP_SYNC_REMOTE(this CupMatchComponent self, DData args) => self.Note(nameof(MSG_CS2G_ZONECUP_SYNC_REMOTE), args);
     }

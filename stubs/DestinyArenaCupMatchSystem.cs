@@ -13,6 +13,7 @@ namespace ETHotfix
 {
     public static class DestinyArenaCupMatchSystem
     {
+        public static ETTask<DData> CMD_CS2G_ZONEDESTINYARENACUP_VOTE(this DestinyArenaCupMatchComponent self, Role role, string me, DData args) => self.Answer(nameof(CMD_CS2G_ZONEDESTINYARENACUP_VOTE), args);
         public static ETTask MSG_CS2G_ZONEDESTINYARENACUP_RESET(this DestinyArenaCupMatchComponent self, DData args) => self.Note(nameof(MSG_CS2G_ZONEDESTINYARENACUP_RESET), args);
         public static ETTask MSG_CS2G_ZONEDESTINYARENACUP_SYNC_REMOTE(this DestinyArenaCupMatchComponent self, DData args) => self.Note(nameof(MSG_CS2G_ZONEDESTINYARENACUP_SYNC_REMOTE), args);
     }

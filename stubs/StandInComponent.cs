@@ -24,6 +24,7 @@ namespace ETModel
 
         private int Record(string cmd, DData args)
         {
+            Log.Info($"stand-in {this.GetType().Name}: {cmd} {args}");
             lock (this.calls)
             {
                 this.calls.Add((cmd, args));

@@ -37,7 +37,10 @@ namespace ETModel
         public static void Start(string settingsPath)
         {
             App.Load(settingsPath);
-            InnerCommand.Register(typeof(Program).Assembly);
+            var assembly = typeof(Program).Assembly;
+            InnerCommand.Register(assembly);
+            AsyncEvent.Register(assembly);
+            ETHotfix.IPushHandler.Register(assembly);
             InnerCommand.Listen(IPEndPoint.Parse(App.Config.InnerAddress));
             Log.Info($"started {App.AppType} app {App.AppId}, inner {InnerCommand.LocalEndPoint}");
         }

@@ -1,0 +1,8 @@
+namespace ETModel
+{
+    /// <summary>The databases of the cluster.</summary>
+    public static class Mongo
+    {
+        public static MongoDb Admin { get; } = new MongoDb("Admin");
+    }
+}

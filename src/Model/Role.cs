@@ -1,0 +1,17 @@
+using Newtonsoft.Json;
+
+namespace ETModel
+{
+    /// <summary>A role on a game server, saved in the database; Guid is the base-36 text of its UID.</summary>
+    public class Role
+    {
+        public string Guid { get; set; }
+        public string Account { get; set; }
+        public string Name { get; set; }
+        public int Level { get; set; } = 1;
+        public int Dist { get; set; }
+
+        [JsonIgnore]
+        public Player Player { get; set; }
+    }
+}
