@@ -64,6 +64,7 @@ namespace ETHotfix
             }
             Log.Info($"role {player.Role.Guid} enters the world");
             await AsyncEvent.Run(new AsyncEvent.EnterWorld { Role = player.Role });
+            ChannelOf(player)?.ReportLogin(player);
             return RoleInfo(player.Role);
         }
 
@@ -103,7 +104,10 @@ namespace ETHotfix
             }
             Log.Info($"role {session.Player.Role.Guid} leaves the world");
             await AsyncEvent.Run(new AsyncEvent.LeaveWorld { Role = session.Player.Role });
+            ChannelOf(session.Player)?.ReportLogout(session.Player);
         }
+
+        private static ILoginChannel ChannelOf(Player player) => ILoginChannel.Get(ChannelHelper.Foramt(player.User.ChannelType));
 
         private static DData RoleInfo(Role role) => new DData("id", role.Guid, "name", role.Name, "level", role.Level, "dist", role.Dist);
 

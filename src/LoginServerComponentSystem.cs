@@ -12,6 +12,41 @@ namespace ETHotfix
             return ETTask.CompletedTask;
         }
 
+        /// <summary>The client's SDK login: the named channel exchanges its token.</summary>
+        public static async ETTask<DData> CMD_D2L_LOGIN_USER(this LoginServerComponent self, DData args)
+        {
+            var channel = ILoginChannel.Get(args.QueryString("channel"));
+            return channel == null ? Error(Message.Server_Login_CheckFailed) : await channel.Login(args);
+        }
+
+        /// <summary>
+        /// The client's login to "dist": the channel checks it with the account's stored user record
+        /// and the client's "user" fields in "_user"; the answer is the account's roles.
+        /// </summary>
+        public static async ETTask<DData> CMD_D2L_QUERY_ROLES(this LoginServerComponent self, DData args)
+        {
+            var gameChannel = (GameChannel)args.QueryInt("channel");
+            var channel = ILoginChannel.Get(ChannelHelper.Foramt(gameChannel));
+            string userId = args.QueryString(AppParam.PARAM_USER_ID);
+            if (channel == null || string.IsNullOrEmpty(userId))
+            {
+                return Error(Message.Server_Login_CheckFailed);
+            }
+            string account = ChannelHelper.FormatAccount(userId, gameChannel);
+            var user = new DData();
+            user.Copy((await GetUser(account))?.Data);
+            user.Copy(args.QueryData("user"));
+            user.Set("channel", (int)gameChannel);
+            args.Set("_user", user);
+            string error = await channel.CheckLogin(account, args.QueryInt("dist"), args);
+            if (!string.IsNullOrEmpty(error))
+            {
+                return ResponseUtil.CommonError(error);
+            }
+            var record = await GetUser(account);
+            return new DData("account", account, "roles", record.Roles.ToDictionary(r => r.Key.ToString(), r => (object)r.Value));
+        }
+
         /// <summary>Registers the account if it is new and binds the role on the dist.</summary>
         public static async ETTask<DData> GMRegister(this LoginServerComponent self, string account, int dist, string guid)
         {

@@ -11,7 +11,8 @@ namespace ETHotfix
     /// </summary>
     internal sealed class PriteToServerConfig
     {
-        internal static readonly Uri ApiBaseUri = new Uri("https://api.pelmeno.com");
+        // The PlatformUrl setting, when set, takes the place of the LD API.
+        internal static Uri ApiBaseUri => new Uri(string.IsNullOrEmpty(App.Config.PlatformUrl) ? "https://api.pelmeno.com" : App.Config.PlatformUrl);
 
         internal const string ServiceKey = "YOUR_PRITETO_SERVICE_KEY";
         internal static readonly PriteToServerConfig Google = new PriteToServerConfig("android", "400000012");

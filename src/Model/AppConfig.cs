@@ -12,6 +12,12 @@ namespace ETModel
         /// <summary>host:port of this process's inner TCP listener; port 0 takes a free one.</summary>
         public string InnerAddress { get; set; } = "127.0.0.1:0";
 
+        /// <summary>Where the external platforms' fixed URLs go instead, as {PlatformUrl}/host/path; empty: to the platforms themselves.</summary>
+        public string PlatformUrl { get; set; } = "";
+
+        /// <summary>host:port of the Redis server.</summary>
+        public string Redis { get; set; } = "127.0.0.1:6379";
+
         /// <summary>Servers run by other processes; an app type this process runs resolves to itself.</summary>
         public List<ServerAddress> Servers { get; set; } = new List<ServerAddress>();
     }

@@ -41,6 +41,7 @@ namespace ETModel
             InnerCommand.Register(assembly);
             AsyncEvent.Register(assembly);
             ETHotfix.IPushHandler.Register(assembly);
+            ETHotfix.ILoginChannel.Register(assembly);
             InnerCommand.Listen(IPEndPoint.Parse(App.Config.InnerAddress));
             Log.Info($"started {App.AppType} app {App.AppId}, inner {InnerCommand.LocalEndPoint}");
         }

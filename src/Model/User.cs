@@ -16,6 +16,9 @@ namespace ETModel
         /// <summary>The user fields the account's channel handed in at its last login.</summary>
         public DData Data { get; set; } = new DData();
 
+        /// <summary>The channel the account logs in through.</summary>
+        public GameChannel ChannelType => (GameChannel)this.Data.QueryInt("channel");
+
         public string GetString(string key) => this.Data.QueryString(key);
     }
 }

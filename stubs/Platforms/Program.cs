@@ -1,0 +1,201 @@
+// Stand-in for the external platforms the server calls by fixed URLs (SDK sign-in checks, the LD
+// API, the account server's token check). One small HTTP server answers each URL's path under
+// /host/path in the form its caller parses. A token is accepted only when it is the one
+// registered for its user: POST /register with user=..&token=.. registers one.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Web;
+
+namespace Platforms
+{
+    public static class Program
+    {
+        // The placeholder secrets the server's callers sign with.
+        private const string RenmeDorKey = "SECRET_KEY_PLACEHOLDER";
+        private const string WelsaRixKey = "API_SIGN_KEY_PLACEHOLDER";
+        private const string YSSecret = "YS_APP_SECRET_PLACEHOLDER";
+        private const string YouMengKey = "YOUMENG_API_KEY_PLACEHOLDER";
+        private const string LDServiceKey = "YOUR_PRITETO_SERVICE_KEY";
+
+        /// <summary>The registered token of each user.</summary>
+        private static readonly ConcurrentDictionary<string, string> tokens = new ConcurrentDictionary<string, string>();
+
+        private class Request
+        {
+            public NameValueCollection Form;
+            public JsonNode Json;
+            public string Body;
+            public NameValueCollection Headers;
+
+            public string this[string key] => this.Form[key] ?? this.Json?[key]?.ToString();
+        }
+
+        private static readonly Dictionary<string, Func<Request, object>> routes = new Dictionary<string, Func<Request, object>>
+        {
+            ["/register"] = r =>
+            {
+                tokens[r["user"]] = r["token"];
+                return "ok";
+            },
+            ["/account.server/verify"] = r => Owns(r["userId"], r["token"]) ? "1" : "0",
+            ["/serapi.ymtnet.com/apiu/checkUserInfo"] = r => Owns(r["userId"], r["token"]) ? "1" : "0",
+            ["/qkcheckuser.ymtnet.com/v2/checkUserInfo"] = r => Owns(r["uid"], r["token"]) ? "1" : "0",
+            ["/auth.qpyou.cn/game/token/get-token"] = Hive,
+            ["/sandbox-auth.qpyou.cn/game/token/get-token"] = Hive,
+            ["/api-hk.redkylin.info/users/v1.0/tokens"] = RenmeDor,
+            ["/api-jp.redkylin.info/users/v1.0/tokens"] = RenmeDor,
+            ["/zapi.3jwan.com/player/player/check"] = r =>
+            {
+                string sign = MD5($"ext={WebUtility.UrlEncode(r["ext"])}&player_uid={WebUtility.UrlEncode(r["player_uid"])}&session={WebUtility.UrlEncode(r["session"])}&ver={r["ver"]}&{WelsaRixKey}");
+                if (sign != r["sign"])
+                {
+                    return new { code = 0, msg = "bad sign" };
+                }
+                return Owns(r["player_uid"], r["session"]) ? new { code = 1, msg = "ok" } : new { code = 0, msg = "bad session" };
+            },
+            ["/prod-api.sdkplatform.com/mix-sdk-api/pass/user/validToken"] = r =>
+            {
+                string sign = MD5($"appId={r["appId"]}&nonce={r["nonce"]}&signSeed={r["signSeed"]}&timestamp={r["timestamp"]}&token={r["token"]}&appSecret={YSSecret}");
+                if (sign != r["signature"])
+                {
+                    return new { errorCode = 1002, errorMsg = "bad signature" };
+                }
+                string user = UserOf(r["token"]);
+                return user == null ? new { errorCode = 1001, errorMsg = "invalid token" } : (object)new { errorCode = 0, data = new { userId = user } };
+            },
+            ["/game.youqia.com/prod-api/user/validateLogon"] = r =>
+            {
+                if (MD5($"stoken={r["stoken"]}&platform={r["platform"]}&{YouMengKey}") != r["sign"])
+                {
+                    return new { code = 403, msg = "bad sign" };
+                }
+                string user = UserOf(r["stoken"]);
+                return user == null ? new { code = 401, msg = "invalid token" } : (object)new { code = 200, data = new { userId = user, platform = r["platform"] } };
+            },
+            ["/server/cp/service/token/check"] = r =>
+            {
+                string sign = MD5($"{r.Body};{r.Headers["time"]};{r.Headers["requestId"]};;{LDServiceKey}");
+                if (string.IsNullOrEmpty(r.Headers["packageId"]) || sign != r.Headers["sign"])
+                {
+                    return new { code = 401, msg = "bad sign" };
+                }
+                string user = UserOf(r["token"]);
+                return user == null ? new { code = 200, data = (object)new { valid = false } } : new { code = 200, data = (object)new { valid = true, uid = "ld-" + user, userId = user } };
+            },
+        };
+
+        private static object Hive(Request r)
+        {
+            return Owns(r["player_id"], r.Headers["Authorization"]) ? new { result_code = 0 } : new { result_code = 100 };
+        }
+
+        private static object RenmeDor(Request r)
+        {
+            if (MD5($"code={r["code"]}&game_id={r["game_id"]}&trace_id={r["trace_id"]}&ts={r["ts"]}{RenmeDorKey}") != r["sign"])
+            {
+                return new { msg = "bad sign" };
+            }
+            string user = UserOf(r["code"]);
+            return user == null ? new { msg = "invalid code" } : (object)new { msg = "ok", data = new { user_id = user } };
+        }
+
+        private static bool Owns(string user, string token) => user != null && !string.IsNullOrEmpty(token) && tokens.TryGetValue(user, out var t) && t == token;
+
+        private static string UserOf(string token) => string.IsNullOrEmpty(token) ? null : tokens.FirstOrDefault(e => e.Value == token).Key;
+
+        private static string MD5(string text) => Convert.ToHexStringLower(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(text)));
+
+        public static int Main(string[] args)
+        {
+            string prefix = args.Length > 0 ? args[0] : "http://127.0.0.1:20090/";
+            using var listener = Start(prefix);
+            Console.WriteLine($"platform stand-in on {prefix}");
+            using var stopped = new ManualResetEventSlim();
+            Action<PosixSignalContext> stop = context =>
+            {
+                context.Cancel = true;
+                stopped.Set();
+            };
+            using (PosixSignalRegistration.Create(PosixSignal.SIGINT, stop))
+            using (PosixSignalRegistration.Create(PosixSignal.SIGTERM, stop))
+            {
+                stopped.Wait();
+            }
+            return 0;
+        }
+
+        /// <summary>Starts answering at the prefix, e.g. http://127.0.0.1:20090/.</summary>
+        public static HttpListener Start(string prefix)
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add(prefix);
+            listener.Start();
+            Task.Run(async () =>
+            {
+                while (listener.IsListening)
+                {
+                    try
+                    {
+                        var context = await listener.GetContextAsync();
+                        _ = Task.Run(() => Serve(context));
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
+                }
+            });
+            return listener;
+        }
+
+        private static async Task Serve(HttpListenerContext context)
+        {
+            var request = context.Request;
+            string body = await new StreamReader(request.InputStream, Encoding.UTF8).ReadToEndAsync();
+            var form = HttpUtility.ParseQueryString(request.Url.Query);
+            JsonNode json = null;
+            if (request.ContentType?.StartsWith("application/json") == true)
+            {
+                try
+                {
+                    json = JsonNode.Parse(body);
+                }
+                catch (JsonException)
+                {
+                }
+            }
+            else
+            {
+                form.Add(HttpUtility.ParseQueryString(body));
+            }
+            string text;
+            if (routes.TryGetValue(request.Url.AbsolutePath, out var route))
+            {
+                var answer = route(new Request { Form = form, Json = json, Body = body, Headers = request.Headers });
+                text = answer as string ?? JsonSerializer.Serialize(answer);
+            }
+            else
+            {
+                context.Response.StatusCode = 404;
+                text = "not found";
+            }
+            Console.WriteLine($"{request.HttpMethod} {request.Url.PathAndQuery} -> {text}");
+            var bytes = Encoding.UTF8.GetBytes(text);
+            context.Response.ContentType = text.StartsWith("{") ? "application/json" : "text/plain";
+            await context.Response.OutputStream.WriteAsync(bytes);
+            context.Response.Close();
+        }
+    }
+}
