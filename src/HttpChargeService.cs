@@ -21,7 +21,7 @@ namespace ETHotfix
         public ETTask<string> RelayFake(HttpListenerRequest request, CpuProfiler profiler)
         {
             DData args = GetRequestData(request, "fake");
-            return Relay("fake", args, "extend", @"{{""code"": 99}}", profiler);
+            return Relay("fake", args, "extend", @"{""code"": 99}", profiler);
         }
 
         [Get("ys"), Post("ys")]
@@ -215,7 +215,7 @@ namespace ETHotfix
         public ETTask<string> RelayWelsaRix(HttpListenerRequest request, CpuProfiler profiler)
         {
             DData args = GetRequestData(request, "zl");
-            return Relay("zl", args, "ext", @"{{""code"": 99,""msg"": ""server_error""}}", profiler);
+            return Relay("zl", args, "ext", @"{""code"": 99,""msg"": ""server_error""}", profiler);
         }
 
         protected async ETTask<string> Relay(string type, DData args, string extend, string errMsg, CpuProfiler profiler)

@@ -12,6 +12,15 @@ namespace ETModel
         /// <summary>host:port of this process's inner TCP listener; port 0 takes a free one.</summary>
         public string InnerAddress { get; set; } = "127.0.0.1:0";
 
+        /// <summary>The HTTP listener's prefix; store callbacks come to {HttpAddress}store/{store}.</summary>
+        public string HttpAddress { get; set; } = "http://127.0.0.1:20080/";
+
+        /// <summary>The charge server this process's store callbacks go to when a callback names none; else ChargeServerConfig's.</summary>
+        public ChargeServerConfig ChargeServer { get; set; }
+
+        /// <summary>The key of Security.Encrypt64 / Decrypt64.</summary>
+        public string SecretKey { get; set; } = "SERVER_SECRET_KEY";
+
         /// <summary>Where the external platforms' fixed URLs go instead, as {PlatformUrl}/host/path; empty: to the platforms themselves.</summary>
         public string PlatformUrl { get; set; } = "";
 

@@ -166,6 +166,12 @@ namespace ETModel
             return server == null ? null : IPEndPoint.Parse(server.InnerAddress);
         }
 
+        /// <summary>The inner address of the app: this process when it is this app, else the given host:port.</summary>
+        public static IPEndPoint Resolve(int appId, string address)
+        {
+            return appId == App.AppId && LocalEndPoint != null ? LocalEndPoint : IPEndPoint.Parse(address);
+        }
+
         public static ETTask<DData> Send(AppType app, ushort msgId, DData data)
         {
             return Send(Resolve(app), msgId, data);

@@ -42,13 +42,17 @@ namespace ETModel
             AsyncEvent.Register(assembly);
             ETHotfix.IPushHandler.Register(assembly);
             ETHotfix.ILoginChannel.Register(assembly);
+            ETHotfix.AStore.Register(assembly);
+            HttpServer.Register(assembly);
             InnerCommand.Listen(IPEndPoint.Parse(App.Config.InnerAddress));
-            Log.Info($"started {App.AppType} app {App.AppId}, inner {InnerCommand.LocalEndPoint}");
+            HttpServer.Listen(App.Config.HttpAddress);
+            Log.Info($"started {App.AppType} app {App.AppId}, inner {InnerCommand.LocalEndPoint}, http {App.Config.HttpAddress}");
         }
 
         public static void Stop()
         {
             InnerCommand.Stop();
+            HttpServer.Stop();
             Log.Info("stopped");
         }
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace ETModel
@@ -10,6 +11,9 @@ namespace ETModel
         public string Name { get; set; }
         public int Level { get; set; } = 1;
         public int Dist { get; set; }
+
+        /// <summary>The charges delivered to the role, one per bill.</summary>
+        public List<DData> Charges { get; set; } = new List<DData>();
 
         [JsonIgnore]
         public Player Player { get; set; }

@@ -17,15 +17,24 @@ namespace Server.Tests
     public static class TestServer
     {
         public static string PlatformUrl { get; private set; }
+        public static string HttpUrl { get; private set; }
+
+        private static int FreePort()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
+        }
 
         private static readonly Lazy<bool> started = new Lazy<bool>(() =>
         {
             var dir = Path.Combine(AppContext.BaseDirectory, "config");
             var settings = JObject.Parse(File.ReadAllText(Path.Combine(dir, "AllServer.json")));
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            PlatformUrl = $"http://127.0.0.1:{((IPEndPoint)free.LocalEndpoint).Port}";
-            free.Stop();
+            PlatformUrl = $"http://127.0.0.1:{FreePort()}";
+            HttpUrl = $"http://127.0.0.1:{FreePort()}/";
+            settings["Config"]["HttpAddress"] = HttpUrl;
             Platforms.Program.Start(PlatformUrl + "/");
             settings["Config"]["InnerAddress"] = "127.0.0.1:0";
             settings["Config"]["PlatformUrl"] = PlatformUrl;

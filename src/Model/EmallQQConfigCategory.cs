@@ -1,0 +1,11 @@
+namespace ETModel
+{
+    public class EmallQQConfigCategory : EmallConfigCategory
+    {
+        public static EmallQQConfigCategory Instance { get; } = new EmallQQConfigCategory();
+
+        private EmallQQConfigCategory() : base("EmallQQConfig")
+        {
+        }
+    }
+}

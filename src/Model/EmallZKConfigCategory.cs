@@ -1,0 +1,11 @@
+namespace ETModel
+{
+    public class EmallZKConfigCategory : EmallConfigCategory
+    {
+        public static EmallZKConfigCategory Instance { get; } = new EmallZKConfigCategory();
+
+        private EmallZKConfigCategory() : base("EmallZKConfig")
+        {
+        }
+    }
+}
