@@ -13,11 +13,13 @@ namespace ETHotfix
             return error ?? new DData("role", role.Guid, "products", store.GetMallProducts(role, args));
         }
 
-        /// <summary>Builds an order of "product" for the role through the store's Register.</summary>
+        /// <summary>Builds an order of "product" for the role through the store's Register, at "price" or else the product's price.</summary>
         public static async ETTask<DData> CMD_P2G_EMALL_BUILD_ORDER(this ChargeComponent self, DData args)
         {
             var (role, store, error) = await Resolve(args);
-            return error ?? await store.Register(role, args.QueryString("currency"), args.QueryString("product"), args.QueryInt("price"),
+            string product = args.QueryString("product");
+            int price = args.QueryInt("price");
+            return error ?? await store.Register(role, args.QueryString("currency"), product, price > 0 ? price : ChargeConfigCategory.Instance.GetProduct(product)?.Price ?? 0,
                 args.QueryString("giftType"), args.QueryInt("giftId"), args.QueryString("giftName"));
         }
 

@@ -29,6 +29,11 @@ namespace Platforms
         private const string YouMengKey = "YOUMENG_API_KEY_PLACEHOLDER";
         private const string LDServiceKey = "YOUR_PRITETO_SERVICE_KEY";
 
+        private const string HiveAppSecret = "YOUR_HIVE_APP_SECRET";
+
+        /// <summary>Hive IAP purchases marked paid, by their purchase_bypass_info.</summary>
+        private static readonly ConcurrentDictionary<string, Request> paid = new ConcurrentDictionary<string, Request>();
+
         /// <summary>The registered token of each user.</summary>
         private static readonly ConcurrentDictionary<string, string> tokens = new ConcurrentDictionary<string, string>();
 
@@ -49,6 +54,15 @@ namespace Platforms
                 tokens[r["user"]] = r["token"];
                 return "ok";
             },
+            ["/hive/paid"] = r =>
+            {
+                paid[r["purchase"]] = r;
+                return "ok";
+            },
+            ["/hiveiap-verify.qpyou.cn/api_v4/verify"] = HiveVerify,
+            ["/sandbox-hiveiap-verify.qpyou.cn/api_v4/verify"] = HiveVerify,
+            ["/hiveiap.qpyou.cn/api_v4/item_result"] = HiveWriteOff,
+            ["/sandbox-hiveiap.qpyou.cn/api_v4/item_result"] = HiveWriteOff,
             ["/account.server/verify"] = r => Owns(r["userId"], r["token"]) ? "1" : "0",
             ["/serapi.ymtnet.com/apiu/checkUserInfo"] = r => Owns(r["userId"], r["token"]) ? "1" : "0",
             ["/qkcheckuser.ymtnet.com/v2/checkUserInfo"] = r => Owns(r["uid"], r["token"]) ? "1" : "0",
@@ -99,6 +113,29 @@ namespace Platforms
         private static object Hive(Request r)
         {
             return Owns(r["player_id"], r.Headers["Authorization"]) ? new { result_code = 0 } : new { result_code = 100 };
+        }
+
+        /// <summary>Hive IAP: a purchase is unpaid unless /hive/paid marked it (purchase, transaction, price, currency, pid).</summary>
+        private static object HiveVerify(Request r)
+        {
+            if (r.Headers["Authorization"] != "Bearer " + HiveAppSecret)
+            {
+                return new { result = -1, result_msg = "bad app secret" };
+            }
+            if (!paid.TryGetValue(r["purchase_bypass_info"] ?? "", out var p))
+            {
+                return new { result = 2101, result_msg = "not paid" };
+            }
+            return new
+            {
+                result = 0, hiveiap_transaction_id = p["transaction"], hiveiap_item_status = "PURCHASED", hiveiap_price = int.Parse(p["price"]),
+                hiveiap_currency = p["currency"], hiveiap_market_pid = p["pid"],
+            };
+        }
+
+        private static object HiveWriteOff(Request r)
+        {
+            return r.Headers["Authorization"] == "Bearer " + HiveAppSecret ? new { result = 0, result_msg = "" } : new { result = -1, result_msg = "bad app secret" };
         }
 
         private static object RenmeDor(Request r)

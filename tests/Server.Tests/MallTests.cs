@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+using ETModel;
+using Xunit;
+
+namespace Server.Tests
+{
+    public class MallTests
+    {
+        public MallTests() => TestServer.Start();
+
+        private static readonly HttpClient http = new HttpClient();
+        private static int users;
+
+        private static string Query(Dictionary<string, string> f) => string.Join("&", f.Select(e => $"{e.Key}={e.Value}"));
+        private static string JPSign(Dictionary<string, string> f) => Security.MD5(Query(f) + "YOUR_JP_MALL_SECRET");
+        private static string QQSign(Dictionary<string, string> f, string secret = "YOUR_QQ_APP_1417_SECRET") => Security.MD5(Query(f) + "&" + secret);
+
+        private static async Task<DData> Call(string path, Dictionary<string, string> fields, string sign = null)
+        {
+            if (sign != null)
+            {
+                fields = new Dictionary<string, string>(fields) { ["sign"] = sign };
+            }
+            var reply = await http.PostAsync(TestServer.HttpUrl + path, new FormUrlEncodedContent(fields));
+            return new DData(await reply.Content.ReadAsStringAsync());
+        }
+
+        private static async Task<(string User, string Role)> NewRole(string channel)
+        {
+            string user = "m" + Interlocked.Increment(ref users);
+            var role = await InnerCommand.Dispatch(7001, new DData("account", $"{user}@{channel}", "name", "M" + user));
+            return (user, role.QueryString("id"));
+        }
+
+        [Theory]
+        [InlineData("jpmall", "1")]
+        [InlineData("usmall", "10")]
+        public async Task JPAndUSMallsAnswerARolesInfoProductsAndOrders(string mall, string channel)
+        {
+            var (user, role) = await NewRole(channel);
+            var f = new Dictionary<string, string> { ["user_id"] = user };
+            var roles = await Call(mall + "/roles", f, JPSign(f));
+            Assert.Equal(0, roles.QueryInt("ret"));
+            Assert.Equal(role, roles.QueryData("data").QueryString("role_id"));
+            Assert.Equal(-1, (await Call(mall + "/roles", f, "bad")).QueryInt("ret"));
+            var none = new Dictionary<string, string> { ["user_id"] = "nobody" };
+            Assert.Equal(-3, (await Call(mall + "/roles", none, JPSign(none))).QueryInt("ret"));
+
+            f = new Dictionary<string, string> { ["role_id"] = role, ["server_id"] = "1" };
+            Assert.Equal("1", (await Call(mall + "/roleInfo", f, JPSign(f))).QueryData("data").QueryString("server_id"));
+            Assert.Equal(-5, (await Call(mall + "/products", new Dictionary<string, string>(f) { ["server_id"] = "2" }, JPSign(new Dictionary<string, string>(f) { ["server_id"] = "2" }))).QueryInt("ret"));
+            Assert.Equal("zs_6", (await Call(mall + "/products", f, JPSign(f))).QueryData("data").QueryString("product_id"));
+
+            f = new Dictionary<string, string> { ["role_id"] = role, ["product_id"] = "zs_6", ["price"] = "600", ["total_fee"] = "600" };
+            var order = (await Call(mall + "/newOrder", f, JPSign(f))).QueryData("data");
+            Assert.EndsWith("/store/jp", order.QueryString("callback_url"));
+            Assert.False(string.IsNullOrEmpty(order.QueryString("out_trace_no")));
+            f["product_id"] = "nothing";
+            Assert.Equal(-6, (await Call(mall + "/newOrder", f, JPSign(f))).QueryInt("ret"));
+        }
+
+        [Fact]
+        public async Task QQMallChecksTheAppSecretAndDist()
+        {
+            var (user, role) = await NewRole("6");
+            var f = new Dictionary<string, string> { ["appId"] = "1418", ["userId"] = user, ["channel"] = "6" };
+            Assert.Equal(role, (await Call("webpay/roles", f, QQSign(f, "YOUR_QQ_APP_1418_SECRET"))).QueryData("roles").QueryString("roleId"));
+            Assert.Equal(-1, (await Call("webpay/roles", f, QQSign(f))).QueryInt("code"));
+            f.Remove("appId");
+            Assert.Equal(-2, (await Call("webpay/roles", f, QQSign(f))).QueryInt("code"));
+            f = new Dictionary<string, string> { ["appId"] = "1417", ["userId"] = user };
+            Assert.Equal(-7, (await Call("webpay/roles", f, QQSign(f))).QueryInt("code"));
+
+            f = new Dictionary<string, string> { ["appId"] = "1417", ["serverId"] = "9", ["roleId"] = role };
+            Assert.Equal(-5, (await Call("webpay/products", f, QQSign(f))).QueryInt("code"));
+            f["serverId"] = "1";
+            Assert.Equal("zs_6", (await Call("webpay/products", f, QQSign(f))).QueryData("products").QueryString("productId"));
+            f["productId"] = "zs_6";
+            var order = await Call("webpay/newOrder", f, QQSign(f));
+            Assert.Equal(1, order.QueryInt("code"));
+            Assert.False(string.IsNullOrEmpty(order.QueryData("result").QueryString("cpOrderID")));
+        }
+
+        private static Dictionary<string, string> Notice(string type, string role, string dist, string purchase) => new Dictionary<string, string>
+        {
+            ["type"] = type, ["appid"] = "YOUR_HIVE_APP_ID", ["vid"] = "900", ["server_id"] = dist, ["purchase_bypass_info"] = purchase, ["amount"] = "3000",
+            ["iap_payload"] = new DData("data", new DData("channels", new List<object> { new DData("characters", new List<object> { new DData("character_id", role) }) })).ToString(),
+        };
+
+        [Fact]
+        public async Task KRMallListsRolesAndDeliversAPaidNoticeOnce()
+        {
+            string role = (await InnerCommand.Dispatch(7001, new DData("account", "900@3", "name", "KR"))).QueryString("id");
+            var profile = await Call("krmall/webstore-profile", new Dictionary<string, string> { ["cs_code"] = "900" });
+            Assert.Equal(200, profile.QueryInt("result_code"));
+            Assert.Equal(role, profile.QueryData("data").QueryData("channels").QueryData("characters").QueryString("character_id"));
+            Assert.Equal(204, (await Call("krmall/webstore-profile", new Dictionary<string, string> { ["cs_code"] = "901" })).QueryInt("result_code"));
+
+            Assert.Equal(0, (await Call("krmall/webstore-notify", Notice("refund", role, "1", "KP"))).QueryInt("result"));
+            Assert.Equal(-5, (await Call("krmall/webstore-notify", Notice("paid", role, "2", "KP"))).QueryInt("result"));
+            Assert.Equal(2101, (await Call("krmall/webstore-notify", Notice("paid", role, "1", "KP"))).QueryInt("result"));
+            await http.PostAsync(TestServer.PlatformUrl + "/hive/paid", new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                ["purchase"] = "KP", ["transaction"] = "KT1", ["price"] = "3000", ["currency"] = "KRW", ["pid"] = "com.example.kr.zs_30",
+            }));
+            Assert.Equal(0, (await Call("krmall/webstore-notify", Notice("paid", role, "1", "KP"))).QueryInt("result"));
+            Assert.Equal(0, (await Call("krmall/webstore-notify", Notice("paid", role, "1", "KP"))).QueryInt("result"));
+            var charges = (await SingleComponent<PlayerComponent>.Instance.GetOrLoad(role.UID())).Role.Charges;
+            var charge = Assert.Single(charges);
+            Assert.Equal("zs_30", charge.QueryString("product"));
+        }
+    }
+}
