@@ -9,6 +9,9 @@ namespace ETModel
         public long OpenTime { get; set; }
         public bool EnableAntiAddiction { get; set; }
 
+        /// <summary>The GameChannel this build is published on (VER.Channel).</summary>
+        public int Channel { get; set; }
+
         /// <summary>host:port of this process's inner TCP listener; port 0 takes a free one.</summary>
         public string InnerAddress { get; set; } = "127.0.0.1:0";
 

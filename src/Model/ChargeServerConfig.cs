@@ -1,13 +1,7 @@
-using System.Net;
-
 namespace ETModel
 {
     /// <summary>A charge server (config/ChargeServerConfig.json).</summary>
-    public class ChargeServerConfig
+    public class ChargeServerConfig : ServerConfig
     {
-        public int AppId { get; set; }
-        public string InnerAddress { get; set; }
-
-        public IPEndPoint InnerIPPort => InnerCommand.Resolve(this.AppId, this.InnerAddress);
     }
 }

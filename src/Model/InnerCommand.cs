@@ -163,7 +163,7 @@ namespace ETModel
                 return LocalEndPoint;
             }
             var server = App.Config.Servers.FirstOrDefault(s => (s.AppType & app) != 0);
-            return server == null ? null : IPEndPoint.Parse(server.InnerAddress);
+            return server?.InnerIPPort;
         }
 
         /// <summary>The inner address of the app: this process when it is this app, else the given host:port.</summary>
@@ -213,7 +213,8 @@ namespace ETModel
             PostAsync(Resolve(app), msgId, data).Coroutine();
         }
 
-        private static async ETTask PostAsync(IPEndPoint address, ushort msgId, DData data)
+        /// <summary>Sends a message; done once it is written.</summary>
+        public static async ETTask PostAsync(IPEndPoint address, ushort msgId, DData data)
         {
             if (address == null)
             {

@@ -46,7 +46,21 @@ namespace ETModel
             HttpServer.Register(assembly);
             InnerCommand.Listen(IPEndPoint.Parse(App.Config.InnerAddress));
             HttpServer.Listen(App.Config.HttpAddress);
+            if ((App.AppType & AppType.Manager) != 0)
+            {
+                ManagerTimer().Coroutine();
+            }
             Log.Info($"started {App.AppType} app {App.AppId}, inner {InnerCommand.LocalEndPoint}, http {App.Config.HttpAddress}");
+        }
+
+        /// <summary>The manager's minute timer: the LD package info push.</summary>
+        private static async ETTask ManagerTimer()
+        {
+            while (InnerCommand.LocalEndPoint != null)
+            {
+                ETHotfix.PriteToPublisher.Tick();
+                await TimerComponent.Instance.WaitAsync(60 * 1000);
+            }
         }
 
         public static void Stop()

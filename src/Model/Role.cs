@@ -15,6 +15,9 @@ namespace ETModel
         /// <summary>The charges delivered to the role, one per bill.</summary>
         public List<DData> Charges { get; set; } = new List<DData>();
 
+        /// <summary>The mails sent to the role.</summary>
+        public List<DData> Mails { get; set; } = new List<DData>();
+
         [JsonIgnore]
         public Player Player { get; set; }
     }

@@ -1,11 +1,8 @@
 namespace ETModel
 {
-    public class ServerAddress
+    /// <summary>A server that another process runs, for InnerCommand.Send by app type.</summary>
+    public class ServerAddress : ServerConfig
     {
-        public int AppId { get; set; }
         public AppType AppType { get; set; }
-
-        /// <summary>host:port of the server's inner TCP listener.</summary>
-        public string InnerAddress { get; set; }
     }
 }

@@ -100,15 +100,36 @@ namespace Platforms
             },
             ["/server/cp/service/token/check"] = r =>
             {
-                string sign = MD5($"{r.Body};{r.Headers["time"]};{r.Headers["requestId"]};;{LDServiceKey}");
-                if (string.IsNullOrEmpty(r.Headers["packageId"]) || sign != r.Headers["sign"])
-                {
-                    return new { code = 401, msg = "bad sign" };
-                }
                 string user = UserOf(r["token"]);
-                return user == null ? new { code = 200, data = (object)new { valid = false } } : new { code = 200, data = (object)new { valid = true, uid = "ld-" + user, userId = user } };
+                return !LDSigned(r) ? LDBadSign : user == null ? new { code = 200, data = (object)new { valid = false } } : new { code = 200, data = (object)new { valid = true, uid = "ld-" + user, userId = user } };
             },
+            ["/server/cp/service/package/info/update"] = r =>
+            {
+                if (!LDSigned(r))
+                {
+                    return LDBadSign;
+                }
+                packages[r.Headers["packageId"]] = r.Body;
+                return new { code = 200, data = (object)null };
+            },
+            ["/server/cp/service/user/stat/whitelist/query"] = r => LDSigned(r) ? new { code = 200, data = (object)whitelist.Values.ToList() } : LDBadSign,
+            ["/ld/whitelist"] = r =>
+            {
+                whitelist[r["uid"]] = new { uid = r["uid"], remark = r["remark"] ?? "", id = whitelist.Count + 1, updateTime = "2026-01-01 00:00:00" };
+                return "ok";
+            },
+            ["/ld/packages"] = r => packages,
         };
+
+        /// <summary>LD package info pushed, by package id, and the LD whitelist, by uid.</summary>
+        private static readonly ConcurrentDictionary<string, string> packages = new ConcurrentDictionary<string, string>();
+        private static readonly ConcurrentDictionary<string, object> whitelist = new ConcurrentDictionary<string, object>();
+
+        private static readonly object LDBadSign = new { code = 401, msg = "bad sign" };
+
+        /// <summary>The LD server sign: md5(body;time;requestId;deviceId;key), deviceId empty for servers.</summary>
+        private static bool LDSigned(Request r) =>
+            !string.IsNullOrEmpty(r.Headers["packageId"]) && MD5($"{r.Body};{r.Headers["time"]};{r.Headers["requestId"]};;{LDServiceKey}") == r.Headers["sign"];
 
         private static object Hive(Request r)
         {

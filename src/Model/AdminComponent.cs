@@ -1,0 +1,7 @@
+namespace ETModel
+{
+    /// <summary>The admin operations a server runs for the manager.</summary>
+    public class AdminComponent
+    {
+    }
+}

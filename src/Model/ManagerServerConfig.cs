@@ -1,0 +1,7 @@
+namespace ETModel
+{
+    /// <summary>The manager server of a dist.</summary>
+    public class ManagerServerConfig : ServerConfig
+    {
+    }
+}
