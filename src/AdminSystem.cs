@@ -12,6 +12,11 @@ namespace ETHotfix
 
         private static readonly Dictionary<string, Func<DData, ETTask<DData>>> opers = new Dictionary<string, Func<DData, ETTask<DData>>>
         {
+            [nameof(AdminOper.SetFilterWord)] = args =>
+            {
+                SingleComponent<WordFilterComponent>.Instance.SetFilterWord(args.QueryString("key"), args.QueryString("value"));
+                return ETTask.FromResult(AdminResult.Success(), false);
+            },
             [nameof(AdminOper.SendMailRoleConfig)] = SendMail,
             [nameof(AdminOper.SendMailRoleAttach)] = SendMail,
         };

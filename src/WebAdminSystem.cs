@@ -13,6 +13,7 @@ namespace ETHotfix
 
         private static readonly Dictionary<string, Func<DData, ETTask<DData>>> commands = new Dictionary<string, Func<DData, ETTask<DData>>>
         {
+            ["SetFilterWord"] = args => SingleComponent<WordFilterComponent>.Instance.SetFilterWordAsync(args.QueryString("type"), args.QueryString("content")),
             ["SyncPackageInfo"] = async _ => Summary(await PriteToPublisher.SyncPackageInfoAsync()),
             ["QueryWhitelist"] = async _ => Summary(await PriteToPublisher.QueryWhitelistAsync()),
         };

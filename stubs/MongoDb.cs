@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using MongoDB.Driver;
 using Newtonsoft.Json;
 
 namespace ETModel
@@ -42,6 +43,14 @@ namespace ETModel
                 }
                 return docs;
             }
+        }
+
+        /// <summary>An empty filter or one made of an expression; no other filter is understood here.</summary>
+        public ETTask<List<T>> FindManyAsync<T>(FilterDefinition<T> filter)
+        {
+            return this.FindManyAsync(filter is ExpressionFilterDefinition<T> e ? e.Expression
+                : filter == FilterDefinition<T>.Empty ? (Expression<Func<T, bool>>)(_ => true)
+                : throw new NotSupportedException($"{filter.GetType().Name} is not understood by the in-memory database"));
         }
 
         public ETTask<List<T>> FindManyAsync<T>(Expression<Func<T, bool>> filter)

@@ -21,6 +21,9 @@ namespace ETModel
         /// <summary>The charge server this process's store callbacks go to when a callback names none; else ChargeServerConfig's.</summary>
         public ChargeServerConfig ChargeServer { get; set; }
 
+        /// <summary>The manager server of the cluster.</summary>
+        public ManagerServerConfig ManagerServer { get; set; } = new ManagerServerConfig();
+
         /// <summary>The key of Security.Encrypt64 / Decrypt64.</summary>
         public string SecretKey { get; set; } = "SERVER_SECRET_KEY";
 

@@ -10,9 +10,10 @@ namespace ETModel
     {
         public static string Dir => App.ConfigDir ?? Path.Combine(AppContext.BaseDirectory, "config");
 
+        /// <summary>The text of config/{name}{ext}, ext with its dot.</summary>
         public static string GetText(string name, string ext)
         {
-            return File.ReadAllText(Path.Combine(Dir, $"{name}.{ext}"));
+            return File.ReadAllText(Path.Combine(Dir, name + ext));
         }
 
         /// <summary>The rows of the table config/{name}.json, a JSON array; none when the file is missing.</summary>

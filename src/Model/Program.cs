@@ -50,7 +50,22 @@ namespace ETModel
             {
                 ManagerTimer().Coroutine();
             }
+            StartWordFilter().Coroutine();
             Log.Info($"started {App.AppType} app {App.AppId}, inner {InnerCommand.LocalEndPoint}, http {App.Config.HttpAddress}");
+        }
+
+        /// <summary>The manager loads the word filter lists; a game server then takes them from the manager (1009).</summary>
+        private static async ETTask StartWordFilter()
+        {
+            var filter = SingleComponent<WordFilterComponent>.Instance;
+            if ((App.AppType & AppType.Manager) != 0)
+            {
+                await ETHotfix.WordFilterSystem.Init(filter);
+            }
+            if ((App.AppType & AppType.Game) != 0)
+            {
+                await ETHotfix.WordFilterSystem.SyncRemote(filter);
+            }
         }
 
         /// <summary>The manager's minute timer: the LD package info push.</summary>

@@ -19,6 +19,9 @@ namespace ETModel
         /// <summary>The channel the account logs in through.</summary>
         public GameChannel ChannelType => (GameChannel)this.Data.QueryInt("channel");
 
+        /// <summary>The SDK's sub-channel the account came through.</summary>
+        public int ChannelId => this.Data.QueryInt("channelId");
+
         public string GetString(string key) => this.Data.QueryString(key);
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the external platforms the server calls by fixed URLs (SDK sign-in checks, the LD
 // API, the account server's token check). One small HTTP server answers each URL's path under
 // /host/path in the form its caller parses. A token is accepted only when it is the one
-// registered for its user: POST /register with user=..&token=.. registers one.
+// registered for its user: POST /register with user=..&token=.. registers one. The WeChat text
+// check calls a text illegal when it holds a word given to /wechat/illegal.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -28,6 +29,7 @@ namespace Platforms
         private const string YSSecret = "YS_APP_SECRET_PLACEHOLDER";
         private const string YouMengKey = "YOUMENG_API_KEY_PLACEHOLDER";
         private const string LDServiceKey = "YOUR_PRITETO_SERVICE_KEY";
+        private const string WeChatApiKey = "YOUR_WECHAT_API_KEY";
 
         private const string HiveAppSecret = "YOUR_HIVE_APP_SECRET";
 
@@ -119,11 +121,36 @@ namespace Platforms
                 return "ok";
             },
             ["/ld/packages"] = r => packages,
+            ["/cp.platform.example/open-api/v1/extend/get/mini-game-token"] = r =>
+            {
+                if (MD5($"appId={r["appId"]}&channelId={r["channelId"]}&timestamp={r["timestamp"]}&type={r["type"]}&key={WeChatApiKey}") != r["sign"])
+                {
+                    return new { code = 1, msg = "bad sign" };
+                }
+                return new { code = 0, data = (object)new { accessToken = weChatToken = "wx-" + Interlocked.Increment(ref weChatTokens), expiresIn = 7200 } };
+            },
+            ["/api.weixin.qq.com/wxa/msg_sec_check"] = r =>
+            {
+                if (r["access_token"] != weChatToken)
+                {
+                    return new { errcode = 40001, errmsg = "invalid credential" };
+                }
+                bool illegal = illegalWords.Keys.Any(w => r["content"]?.Contains(w) == true);
+                return new { errcode = 0, result = (object)new { suggest = illegal ? "risky" : "pass", label = illegal ? 20001 : 100 } };
+            },
+            ["/wechat/illegal"] = r => illegalWords[r["word"]] = "ok",
+            ["/wechat/expire"] = r => weChatToken = "expired",
+            ["/wechat/tokens"] = r => weChatTokens.ToString(),
         };
 
         /// <summary>LD package info pushed, by package id, and the LD whitelist, by uid.</summary>
         private static readonly ConcurrentDictionary<string, string> packages = new ConcurrentDictionary<string, string>();
         private static readonly ConcurrentDictionary<string, object> whitelist = new ConcurrentDictionary<string, object>();
+
+        /// <summary>The WeChat access token issued last, how many were issued, and the words a text check calls illegal.</summary>
+        private static string weChatToken;
+        private static int weChatTokens;
+        private static readonly ConcurrentDictionary<string, string> illegalWords = new ConcurrentDictionary<string, string>();
 
         private static readonly object LDBadSign = new { code = 401, msg = "bad sign" };
 
