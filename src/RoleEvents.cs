@@ -47,15 +47,16 @@ namespace ETHotfix
             HookBattleContainer hookBattles = arg.Role?.HookBattles;
             if (hookBattles != null)
             {
-                HookBattleEns ens = hookBattles.Get((int)BattleType.Trial_Tower);
-                HookBattleEns ens_All = hookBattles.Get((int)BattleType.Trial_Tower_All);
+                HookBattleEns ens = hookBattles.Get((int)BattleType.TrialTowerSingle);
+                HookBattleEns ens_All = hookBattles.Get((int)BattleType.TrialTowerAll);
+                float scale = CommonConfig.GameTimeScale[arg.Role.Profile.FightSpeed];
                 if (ens != null)
                 {
-                    await ens.ContinueHookBattle();
+                    await ens.ContinueHookBattle(scale);
                 }
                 if (ens_All != null)
                 {
-                    await ens_All.ContinueHookBattle();
+                    await ens_All.ContinueHookBattle(scale);
                 }
             }
 

@@ -13,8 +13,27 @@ namespace ETModel
     /// The key/value bag every inner message, reply and HTTP body is made of. Its text form is
     /// compact JSON; the Query* readers convert leniently and give the default for a missing key.
     /// </summary>
+    [JsonConverter(typeof(Converter))]
     public class DData : Dictionary<string, object>
     {
+        /// <summary>Reads a DData held in another object as RestoreJson does, nested objects as DData; writes it as usual.</summary>
+        private class Converter : JsonConverter
+        {
+            public override bool CanWrite => false;
+
+            public override bool CanConvert(Type objectType) => typeof(DData).IsAssignableFrom(objectType);
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                return reader.TokenType == JsonToken.Null ? null : FromToken(JToken.Load(reader));
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+            {
+                serializer.Serialize(writer, new Dictionary<string, object>((DData)value));
+            }
+        }
+
         /// <summary>A shared empty instance; Set on it throws.</summary>
         public static DData Empty { get; } = new DData();
 

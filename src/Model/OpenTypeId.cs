@@ -5,5 +5,6 @@ namespace ETModel
     {
         HostRefresh = 1,
         HostRequest = 2,
+        BattleCheck = 3,
     }
 }

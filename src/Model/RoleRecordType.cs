@@ -1,0 +1,7 @@
+namespace ETModel
+{
+    public enum RoleRecordType
+    {
+        RaceTowerRecord = 1,
+    }
+}

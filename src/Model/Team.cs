@@ -1,0 +1,7 @@
+namespace ETModel
+{
+    public class Team
+    {
+        public long Power { get; set; }
+    }
+}
