@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -18,10 +17,7 @@ namespace ETHotfix
 
         public static void Register(Assembly assembly)
         {
-            stores = assembly.GetTypes()
-                .Where(t => !t.IsAbstract && typeof(AStore).IsAssignableFrom(t))
-                .Select(t => (AStore)Activator.CreateInstance(t))
-                .ToDictionary(s => s.Name);
+            stores = AssemblyHelper.CreateAll<AStore>(assembly).ToDictionary(s => s.Name);
         }
 
         public static AStore Get(string name) => name != null && stores.TryGetValue(name, out var store) ? store : null;

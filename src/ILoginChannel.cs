@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -18,10 +17,7 @@ namespace ETHotfix
 
         public static void Register(Assembly assembly)
         {
-            channels = assembly.GetTypes()
-                .Where(t => !t.IsAbstract && typeof(ILoginChannel).IsAssignableFrom(t))
-                .Select(t => (ILoginChannel)Activator.CreateInstance(t))
-                .ToDictionary(c => c.Channel);
+            channels = AssemblyHelper.CreateAll<ILoginChannel>(assembly).ToDictionary(c => c.Channel);
         }
 
         public static ILoginChannel Get(string channel)

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -17,10 +16,7 @@ namespace ETHotfix
 
         public static void Register(Assembly assembly)
         {
-            handlers = assembly.GetTypes()
-                .Where(t => !t.IsAbstract && typeof(IPushHandler).IsAssignableFrom(t))
-                .Select(t => (IPushHandler)Activator.CreateInstance(t))
-                .ToDictionary(h => h.Name);
+            handlers = AssemblyHelper.CreateAll<IPushHandler>(assembly).ToDictionary(h => h.Name);
         }
 
         public static IPushHandler Get(string name)
