@@ -14,12 +14,12 @@ namespace ETModel
     /// </summary>
     public static class HttpServer
     {
-        private static Dictionary<(string Method, string Path), Func<HttpListenerRequest, ETTask<string>>> routes = new();
+        private static Dictionary<(string Method, string Path), Func<HttpListenerRequest, CpuProfiler, ETTask<string>>> routes = new();
         private static HttpListener listener;
 
         public static void Register(Assembly assembly)
         {
-            var found = new Dictionary<(string, string), Func<HttpListenerRequest, ETTask<string>>>();
+            var found = new Dictionary<(string, string), Func<HttpListenerRequest, CpuProfiler, ETTask<string>>>();
             foreach (var type in assembly.GetTypes())
             {
                 var handler = type.GetCustomAttribute<HttpHandlerAttribute>();
@@ -35,7 +35,7 @@ namespace ETModel
                     foreach (var (verb, path) in paths)
                     {
                         var run = (Func<HttpListenerRequest, CpuProfiler, ETTask<string>>)method.CreateDelegate(typeof(Func<HttpListenerRequest, CpuProfiler, ETTask<string>>), instance);
-                        found.Add((verb, handler.Path + path), request => run(request, new CpuProfiler()));
+                        found.Add((verb, handler.Path + path), run);
                     }
                 }
             }
@@ -80,15 +80,20 @@ namespace ETModel
             string body;
             if (routes.TryGetValue((request.HttpMethod, request.Url.AbsolutePath), out var route))
             {
+                var profiler = new CpuProfiler();
                 try
                 {
-                    body = await route(request) ?? "";
+                    body = await route(request, profiler) ?? "";
                 }
                 catch (Exception e)
                 {
                     Log.Error(e);
                     response.StatusCode = 500;
                     body = "";
+                }
+                if (profiler.ElapsedMilliseconds > 1000)
+                {
+                    Log.Warning($"HTTP {request.Url.AbsolutePath} took {profiler.ElapsedMilliseconds} ms");
                 }
             }
             else

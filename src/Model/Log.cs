@@ -19,7 +19,6 @@ namespace ETModel
             return LogManager.GetLogger("Server");
         }
 
-        public static void Debug(string msg) => logger.Debug(msg);
         public static void Info(string msg) => logger.Info(msg);
         public static void Event(string msg) => logger.Info(msg);
         public static void EventRed(string msg) => logger.Warn(msg);
