@@ -13,13 +13,6 @@ namespace ETModel
     {
         private readonly Dictionary<Type, List<string>> collections = new Dictionary<Type, List<string>>();
 
-        public MongoDb(string name)
-        {
-            this.Name = name;
-        }
-
-        public string Name { get; }
-
         private List<string> Collection<T>()
         {
             if (!this.collections.TryGetValue(typeof(T), out var list))

@@ -117,7 +117,7 @@ namespace Platforms
             ["/server/cp/service/user/stat/whitelist/query"] = r => LDSigned(r) ? new { code = 200, data = (object)whitelist.Values.ToList() } : LDBadSign,
             ["/ld/whitelist"] = r =>
             {
-                whitelist[r["uid"]] = new { uid = r["uid"], remark = r["remark"] ?? "", id = whitelist.Count + 1, updateTime = "2026-01-01 00:00:00" };
+                whitelist[r["uid"]] = new { uid = r["uid"], remark = r["remark"] ?? "", id = whitelist.Count + 1, updateTime = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") };
                 return "ok";
             },
             ["/ld/packages"] = r => packages,
