@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using ETModel;
 
 namespace ETHotfix
@@ -19,6 +20,9 @@ namespace ETHotfix
         {
             stores = AssemblyHelper.CreateAll<AStore>(assembly).ToDictionary(s => s.Name);
         }
+
+        /// <summary>The deal of the order that Register sends in this call's flow: a web mall's "totalFee", "orderId" and "account".</summary>
+        private static readonly AsyncLocal<DData> deal = new AsyncLocal<DData>();
 
         public static AStore Get(string name) => name != null && stores.TryGetValue(name, out var store) ? store : null;
 
@@ -56,9 +60,16 @@ namespace ETHotfix
                 .Select(m => new DData("productId", m.ProductId, "name", m.Name, "price", m.PriceCents)).ToList();
         }
 
+        /// <summary>The store's Register (its override too) of an order that carries a web mall's deal.</summary>
+        public async ETTask<DData> Register(Role role, string currency, string product, int price, string giftType, int giftId, string giftName, DData deal)
+        {
+            AStore.deal.Value = deal;
+            return await this.Register(role, currency, product, price, giftType, giftId, giftName);
+        }
+
         /// <summary>
         /// Registers the role's order with the charge server (5001), under the account's user id at
-        /// its platform, and answers the bill for the client.
+        /// its platform (or the deal's account), and answers the bill for the client.
         /// </summary>
         public virtual async ETTask<DData> Register(Role role, string currency, string product, int price, string giftType, int giftId, string giftName)
         {
@@ -67,9 +78,10 @@ namespace ETHotfix
             {
                 return ResponseUtil.CommonError("Charge_BadProduct");
             }
+            var deal = AStore.deal.Value ?? DData.Empty;
             var bill = await InnerCommand.Send(AppType.Charge, IMSGID.CMD_G2C_REGISTER_BILL, new DData(
-                "role", role.Guid, "account", role.Player?.User?.UserId ?? role.Account, "store", this.Name, "product", product, "currency", currency,
-                "price", price, "giftType", giftType, "giftId", giftId, "giftName", giftName));
+                "role", role.Guid, "account", deal.QueryString("account") ?? role.Player?.User?.UserId ?? role.Account, "store", this.Name, "product", product, "currency", currency,
+                "price", price, "totalFee", deal.QueryInt("totalFee"), "orderId", deal.QueryString("orderId"), "giftType", giftType, "giftId", giftId, "giftName", giftName));
             if (!ErrType.IsSuccess(bill))
             {
                 return bill;

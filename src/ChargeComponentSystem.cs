@@ -13,14 +13,14 @@ namespace ETHotfix
             return error ?? new DData("role", role.Guid, "products", store.GetMallProducts(role, args));
         }
 
-        /// <summary>Builds an order of "product" for the role through the store's Register, at "price" or else the product's price.</summary>
+        /// <summary>Builds an order of "product" for the role through the store's Register, at "price" or else the product's price; a web mall's "totalFee", "orderId" and "account" go with it.</summary>
         public static async ETTask<DData> CMD_P2G_EMALL_BUILD_ORDER(this ChargeComponent self, DData args)
         {
             var (role, store, error) = await Resolve(args);
             string product = args.QueryString("product");
             int price = args.QueryInt("price");
             return error ?? await store.Register(role, args.QueryString("currency"), product, price > 0 ? price : ChargeConfigCategory.Instance.GetProduct(product)?.Price ?? 0,
-                args.QueryString("giftType"), args.QueryInt("giftId"), args.QueryString("giftName"));
+                args.QueryString("giftType"), args.QueryInt("giftId"), args.QueryString("giftName"), args);
         }
 
         /// <summary>Delivers a paid order to the role once; a bill delivered before answers success with "repeat".</summary>

@@ -26,6 +26,8 @@ namespace ETHotfix
                 Product = args.QueryString("product"),
                 Currency = args.QueryString("currency"),
                 Price = args.QueryInt("price"),
+                DealPrice = args.QueryInt("totalFee"),
+                OrderId = args.QueryString("orderId"),
                 GiftType = args.QueryString("giftType"),
                 GiftId = args.QueryInt("giftId"),
                 GiftName = args.QueryString("giftName"),

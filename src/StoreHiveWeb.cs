@@ -14,8 +14,17 @@ namespace ETHotfix
 
         protected override bool CheckSign(DData args) => !string.IsNullOrEmpty(args.QueryString("orderId", null)) && args.ContainsKey("pay");
 
+        /// <summary>The notices of one Hive transaction, checked one at a time.</summary>
+        private static readonly KeyedTaskGate transactions = new KeyedTaskGate();
+
         /// <summary>A Hive transaction that paid another order already is acknowledged and not paid twice.</summary>
-        protected override async ETTask<string> CheckBill(OrderLog order, DData args)
+        protected override ETTask<string> CheckBill(OrderLog order, DData args)
+        {
+            return transactions.Queue(args.QueryString("orderId", null), () => this.CheckTransaction(order, args));
+        }
+
+        /// <summary>The notice's pay is checked against the price that Hive verified, which the order was built at.</summary>
+        private async ETTask<string> CheckTransaction(OrderLog order, DData args)
         {
             string orderId = args.QueryString("orderId", null);
             if ((await Mongo.Admin.FindManyAsync<OrderLog>(o => o.OrderId == orderId && o.Status == 1)).Count > 0)
@@ -25,9 +34,9 @@ namespace ETHotfix
             }
             int pay = args.QueryInt("pay");
             string currency = args.QueryString("currency", null);
-            if (pay != order.GetPrice() || currency != order.Currency)
+            if (pay != order.Price || currency != order.Currency)
             {
-                Trace("Bill {0} bad charge price({1}/{2}=>{3}/{4})", order.BillNo, order.Currency, order.GetPrice(), currency, pay);
+                Trace("Bill {0} bad charge price({1}/{2}=>{3}/{4})", order.BillNo, order.Currency, order.Price, currency, pay);
                 return RESULT(7);
             }
             await UpdateBill(order, orderId, this.Name, currency, pay, 1, null);

@@ -7,7 +7,7 @@ namespace ETModel
     {
         public string BillNo { get; set; }
 
-        /// <summary>The platform's own order id, once its callback names it.</summary>
+        /// <summary>The platform's own order id: the one a web mall built the order with, else the callback's.</summary>
         public string OrderId { get; set; }
 
         public string Account { get; set; }

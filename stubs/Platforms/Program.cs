@@ -2,7 +2,9 @@
 // API, the account server's token check). One small HTTP server answers each URL's path under
 // /host/path in the form its caller parses. A token is accepted only when it is the one
 // registered for its user: POST /register with user=..&token=.. registers one. The WeChat text
-// check calls a text illegal when it holds a word given to /wechat/illegal.
+// check calls a text illegal when it holds a word given to /wechat/illegal. Hive IAP's verify
+// answers a purchase unpaid unless POST /hive/paid marked it (purchase, transaction, price,
+// currency, pid); its write-off takes each transaction that verify answered, once.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -35,6 +37,9 @@ namespace Platforms
 
         /// <summary>Hive IAP purchases marked paid, by their purchase_bypass_info.</summary>
         private static readonly ConcurrentDictionary<string, Request> paid = new ConcurrentDictionary<string, Request>();
+
+        /// <summary>Hive IAP transactions that verify answered paid: true once written off.</summary>
+        private static readonly ConcurrentDictionary<string, bool> verified = new ConcurrentDictionary<string, bool>();
 
         /// <summary>The registered token of each user.</summary>
         private static readonly ConcurrentDictionary<string, string> tokens = new ConcurrentDictionary<string, string>();
@@ -174,16 +179,25 @@ namespace Platforms
             {
                 return new { result = 2101, result_msg = "not paid" };
             }
+            if (!int.TryParse(p["price"], out int price) || string.IsNullOrEmpty(p["transaction"]))
+            {
+                return new { result = 400, result_msg = "bad request" };
+            }
+            verified.TryAdd(p["transaction"], false);
             return new
             {
-                result = 0, hiveiap_transaction_id = p["transaction"], hiveiap_item_status = "PURCHASED", hiveiap_price = int.Parse(p["price"]),
+                result = 0, hiveiap_transaction_id = p["transaction"], hiveiap_item_status = "PURCHASED", hiveiap_price = price,
                 hiveiap_currency = p["currency"], hiveiap_market_pid = p["pid"],
             };
         }
 
         private static object HiveWriteOff(Request r)
         {
-            return r.Headers["Authorization"] == "Bearer " + HiveAppSecret ? new { result = 0, result_msg = "" } : new { result = -1, result_msg = "bad app secret" };
+            if (r.Headers["Authorization"] != "Bearer " + HiveAppSecret)
+            {
+                return new { result = -1, result_msg = "bad app secret" };
+            }
+            return verified.TryUpdate(r["hiveiap_transaction_id"] ?? "", true, false) ? new { result = 0, result_msg = "" } : new { result = -3001, result_msg = "invalid order" };
         }
 
         private static object RenmeDor(Request r)

@@ -198,21 +198,24 @@ namespace Server.Tests
         }
 
         [Fact]
-        public async Task RenmeDorComparesTheDealPriceWhenThereIsOne()
+        public async Task JPMallOrderIsPaidAtItsDealPrice()
         {
-            var (role, order) = await BuildOrder("zk", "zs_6", "CNY", 600);
-            string bill = order.QueryString("billNo");
-            var log = (await Mongo.Admin.FindManyAsync<OrderLog>(o => o.BillNo == bill))[0];
-            log.DealPrice = 1;
-            await Mongo.Admin.ReplaceAsync<OrderLog>(o => o.BillNo == bill, log, false);
+            string role = (await InnerCommand.Dispatch(7001, new DData("account", $"buyer{System.Threading.Interlocked.Increment(ref accounts)}@1", "name", "J"))).QueryString("id");
+            var f = new Dictionary<string, string> { ["role_id"] = role, ["product_id"] = "zs_6", ["price"] = "600", ["total_fee"] = "480" };
+            f["sign"] = Md5(string.Join("&", f.Select(e => $"{e.Key}={e.Value}")) + "YOUR_JP_MALL_SECRET");
+            var reply = await http.PostAsync(TestServer.HttpUrl + "jpmall/newOrder", new FormUrlEncodedContent(f));
+            var order = new DData(await reply.Content.ReadAsStringAsync()).QueryData("data");
+            string bill = order.QueryString("out_trace_no");
             Dictionary<string, string> Form(int fee)
             {
-                var f = new Dictionary<string, string> { ["out_trace_no"] = bill, ["total_fee"] = fee.ToString(), ["product_id"] = "gem60", ["extra"] = order.QueryString("extend") };
-                f["sign"] = Md5(Sorted(f) + "RENMEDOR_SECRET_KEY");
-                return f;
+                var c = new Dictionary<string, string> { ["out_trace_no"] = bill, ["total_fee"] = fee.ToString(), ["product_id"] = "gem60", ["extra"] = order.QueryString("callback_params") };
+                c["sign"] = Md5(Sorted(c) + "RENMEDOR_SECRET_KEY");
+                return c;
             }
-            Assert.Equal("{\"code\":1003,\"msg\":\"金额错误\"}", await PostForm("zk", Form(600)));
-            Assert.Equal("success", await PostForm("zk", Form(1)));
+            Assert.Equal("{\"code\":1003,\"msg\":\"金额错误\"}", await PostForm("jp", Form(600)));
+            Assert.Equal("success", await PostForm("jp", Form(480)));
+            var player = await SingleComponent<PlayerComponent>.Instance.GetOrLoad(role.UID());
+            Assert.Equal(480, Assert.Single(player.Role.Charges).QueryInt("price"));
         }
 
         [Fact]

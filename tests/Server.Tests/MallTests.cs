@@ -103,15 +103,19 @@ namespace Server.Tests
             Assert.Equal(0, (await Call("krmall/webstore-notify", Notice("refund", role, "1", "KP"))).QueryInt("result"));
             Assert.Equal(-5, (await Call("krmall/webstore-notify", Notice("paid", role, "2", "KP"))).QueryInt("result"));
             Assert.Equal(2101, (await Call("krmall/webstore-notify", Notice("paid", role, "1", "KP"))).QueryInt("result"));
-            await http.PostAsync(TestServer.PlatformUrl + "/hive/paid", new FormUrlEncodedContent(new Dictionary<string, string>
+            foreach (string transaction in Enumerable.Range(1, 6).Select(t => "KT" + t))
             {
-                ["purchase"] = "KP", ["transaction"] = "KT1", ["price"] = "3000", ["currency"] = "KRW", ["pid"] = "com.example.kr.zs_30",
-            }));
-            Assert.Equal(0, (await Call("krmall/webstore-notify", Notice("paid", role, "1", "KP"))).QueryInt("result"));
-            Assert.Equal(0, (await Call("krmall/webstore-notify", Notice("paid", role, "1", "KP"))).QueryInt("result"));
+                await http.PostAsync(TestServer.PlatformUrl + "/hive/paid", new FormUrlEncodedContent(new Dictionary<string, string>
+                {
+                    ["purchase"] = "KP", ["transaction"] = transaction, ["price"] = "3000", ["currency"] = "KRW", ["pid"] = "com.example.kr.zs_30",
+                }));
+                Assert.Equal(7, (await Call("krmall/webstore-notify", new Dictionary<string, string>(Notice("paid", role, "1", "KP")) { ["amount"] = "2999" })).QueryInt("result"));
+                var notices = await Task.WhenAll(Enumerable.Range(0, 25).Select(_ => Call("krmall/webstore-notify", Notice("paid", role, "1", "KP"))));
+                Assert.All(notices, n => Assert.Equal(0, n.QueryInt("result")));
+            }
             var charges = (await SingleComponent<PlayerComponent>.Instance.GetOrLoad(role.UID())).Role.Charges;
-            var charge = Assert.Single(charges);
-            Assert.Equal("zs_30", charge.QueryString("product"));
+            Assert.Equal(6, charges.Count);
+            Assert.All(charges, c => Assert.Equal("zs_30", c.QueryString("product")));
         }
     }
 }
