@@ -6,10 +6,10 @@ namespace ETHotfix
     /// <summary>The login server's accounts and their roles on each dist, kept in Mongo.Admin as User records.</summary>
     public static class LoginServerComponentSystem
     {
+        /// <summary>The state a game server reports (its "dist" with it) goes to the server state stand-in, which records and logs it.</summary>
         public static ETTask MSG_G2L_REPORT_STATE(this LoginServerComponent self, DData args)
         {
-            self.States[args.QueryInt("dist")] = args;
-            return ETTask.CompletedTask;
+            return SingleComponent<ServerStateComponent>.Instance.Note(nameof(MSG_G2L_REPORT_STATE), args);
         }
 
         /// <summary>The client's SDK login: the named channel exchanges its token.</summary>
@@ -21,7 +21,7 @@ namespace ETHotfix
 
         /// <summary>
         /// The client's login to "dist": the channel checks it with the account's stored user record
-        /// and the client's "user" fields in "_user"; the answer is the account's roles.
+        /// and the client's "user" fields, under the account's own userId, in "_user"; the answer is the account's roles.
         /// </summary>
         public static async ETTask<DData> CMD_D2L_QUERY_ROLES(this LoginServerComponent self, DData args)
         {
@@ -36,6 +36,7 @@ namespace ETHotfix
             var user = new DData();
             user.Copy((await GetUser(account))?.Data);
             user.Copy(args.QueryData("user"));
+            user.Set(AppParam.PARAM_USER_ID, userId);
             user.Set("channel", (int)gameChannel);
             args.Set("_user", user);
             string error = await channel.CheckLogin(account, args.QueryInt("dist"), args);

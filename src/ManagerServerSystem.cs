@@ -6,11 +6,10 @@ namespace ETHotfix
 {
     public static class ManagerServerSystem
     {
-        /// <summary>Keeps the state a server reports, by its "appId".</summary>
+        /// <summary>The state a server reports (its "appId" with it) goes to the server state stand-in, which records and logs it.</summary>
         public static ETTask MSG_REPORT_STATE(this ManagerServerComponent self, DData args)
         {
-            self.States[args.QueryInt("appId")] = args;
-            return ETTask.CompletedTask;
+            return SingleComponent<ServerStateComponent>.Instance.Note(nameof(MSG_REPORT_STATE), args);
         }
 
         /// <summary>Runs the action on each dist of GameServerConfig, in dist order.</summary>

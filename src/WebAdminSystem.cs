@@ -57,8 +57,9 @@ namespace ETHotfix
                 self.AuditLock.Release();
             }
             var game = GameServerConfigCategory.Instance.Get(RadixHelper.AppId(role));
-            var oper = new DData("oper", action);
+            var oper = new DData();
             oper.Copy(args);
+            oper.Set("oper", action);
             var result = await InnerCommand.Send(game?.InnerIPPort, IMSGID.CMD_M2A_ADMIN_OPER, oper);
             return ErrType.IsSuccess(result) ? result : AdminResult.Error(OperFailed, ErrType.GetErrorDesc(result));
         }

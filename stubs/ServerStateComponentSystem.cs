@@ -1,4 +1,5 @@
-// Stand-in for the server state reports: the game rules behind these handlers are not part of this code.
+// Stand-in for the server state reports (also 1001 and 4001, which ManagerServerSystem and
+// LoginServerComponentSystem hand on here): the rules behind these handlers are not part of this code.
 // Each call is recorded on the component; a command answers {cmd, args, calls} (see StandInComponent).
 using ETModel;
 

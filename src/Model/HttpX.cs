@@ -15,7 +15,7 @@ namespace ETModel
         public static string Resolve(string url)
         {
             string platform = App.Config.PlatformUrl;
-            if (string.IsNullOrEmpty(platform))
+            if (string.IsNullOrEmpty(platform) || url == null)
             {
                 return url;
             }
@@ -54,7 +54,7 @@ namespace ETModel
             return Send(request);
         }
 
-        /// <summary>The response body; null when the call fails or answers an HTTP error.</summary>
+        /// <summary>The response body; null when the call has no URL, fails or answers an HTTP error.</summary>
         private static async ETTask<string> Send(HttpRequestMessage request)
         {
             try
@@ -70,7 +70,7 @@ namespace ETModel
                     Log.Warning($"HTTP {request.Method} {request.RequestUri}: {(int)response.StatusCode} {body}");
                 }
             }
-            catch (Exception e) when (e is HttpRequestException || e is OperationCanceledException)
+            catch (Exception e) when (e is HttpRequestException || e is OperationCanceledException || e is InvalidOperationException)
             {
                 Log.Warning($"HTTP {request.Method} {request.RequestUri}: {e.Message}");
             }

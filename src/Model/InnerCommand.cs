@@ -213,7 +213,7 @@ namespace ETModel
             PostAsync(Resolve(app), msgId, data).Coroutine();
         }
 
-        /// <summary>Sends a message; done once it is written.</summary>
+        /// <summary>Sends a message; done once it is written, or once an unreachable peer is logged.</summary>
         public static async ETTask PostAsync(IPEndPoint address, ushort msgId, DData data)
         {
             if (address == null)
@@ -221,9 +221,16 @@ namespace ETModel
                 Log.Warning($"inner message {msgId}: no address");
                 return;
             }
-            using var client = new TcpClient();
-            await client.ConnectAsync(address);
-            await client.GetStream().WriteAsync(new InnerFrame(msgId, (uint)Interlocked.Increment(ref rpcId), data).Encode());
+            try
+            {
+                using var client = new TcpClient();
+                await client.ConnectAsync(address);
+                await client.GetStream().WriteAsync(new InnerFrame(msgId, (uint)Interlocked.Increment(ref rpcId), data).Encode());
+            }
+            catch (Exception e)
+            {
+                Log.Warning($"inner message {msgId} to {address}: {e.Message}");
+            }
         }
     }
 }

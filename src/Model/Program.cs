@@ -54,11 +54,11 @@ namespace ETModel
             Log.Info($"started {App.AppType} app {App.AppId}, inner {InnerCommand.LocalEndPoint}, http {App.Config.HttpAddress}");
         }
 
-        /// <summary>The manager loads the word filter lists; a game server then takes them from the manager (1009).</summary>
+        /// <summary>The admin manager loads the word filter lists; a game server then takes them from it (1009).</summary>
         private static async ETTask StartWordFilter()
         {
             var filter = SingleComponent<WordFilterComponent>.Instance;
-            if ((App.AppType & AppType.Manager) != 0)
+            if ((App.AppType & AppType.AdminManager) != 0)
             {
                 await ETHotfix.WordFilterSystem.Init(filter);
             }

@@ -56,14 +56,6 @@ namespace Server.Tests
         }
 
         [Fact]
-        public async Task ReportedStateIsKept()
-        {
-            var state = new DData("dist", 906, "online", 12);
-            Assert.Null(await InnerCommand.Dispatch(4001, state));
-            Assert.Same(state, SingleComponent<LoginServerComponent>.Instance.States[906]);
-        }
-
-        [Fact]
         public async Task SyncLocalAccountStoresTheUserRecord()
         {
             var login = SingleComponent<LoginServerComponent>.Instance;

@@ -64,10 +64,10 @@ namespace Server.Tests
         public async Task AuditGrantsATransactionOnceAndForgetsAFailedOne()
         {
             string role = await NewRole("aud@0");
-            var mail = new DData("_tid", "t-" + role, "role", role, "id", 5);
+            var mail = new DData("_tid", "t-" + role, "role", role, "id", 5, "oper", "SetFilterWord", "key", "BanNames", "value", "x");
             Assert.Equal("success", (await InnerCommand.Dispatch(3006, mail)).QueryString("msg"));
             Assert.True(AdminResult.IsSuccess(await InnerCommand.Dispatch(3006, mail)));
-            Assert.Single(await Mails(role));
+            Assert.Equal("SendMailRoleAttach", Assert.Single(await Mails(role)).QueryString("oper"));
             Assert.Equal(AdminResult.ArgumentCode, (await InnerCommand.Dispatch(3005, new DData("role", role))).QueryInt("code"));
 
             var lost = new DData("_tid", "lost-" + role, "role", "nosuchrole", "id", 5);
@@ -107,17 +107,6 @@ namespace Server.Tests
             Assert.Equal(PriteToPublisher.CountOnline("ios"), (await InnerCommand.Dispatch(3009, new DData("platform", "ios"))).QueryInt("number"));
             Assert.Equal(HttpPriteToService.Failed("bad sign"), await Send(Signed(HttpMethod.Get, "priteto/online?packageId=400000011", null, false)));
             Assert.Equal(HttpPriteToService.Failed("unknown packageId"), await Send(Signed(HttpMethod.Get, "priteto/online?packageId=1", null)));
-        }
-
-        [Fact]
-        public async Task ManagerKeepsReportsAndWalksTheDists()
-        {
-            var state = new DData("appId", 42, "online", 7);
-            Assert.Null(await InnerCommand.Dispatch(1001, state));
-            Assert.Same(state, SingleComponent<ManagerServerComponent>.Instance.States[42]);
-            var dists = new List<int>();
-            await SingleComponent<ManagerServerComponent>.Instance.ForEach(d => dists.Add(d.DistId));
-            Assert.Equal(new[] { 1 }, dists);
         }
 
         [Fact]

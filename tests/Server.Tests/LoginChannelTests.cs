@@ -26,6 +26,10 @@ namespace Server.Tests
             string json = $"{{\"channel\":{channel},\"dist\":1," + args.Replace('\'', '"')[1..];
             Assert.Equal(refused, ErrType.GetErrorDesc(await Call(4010, json.Replace("TOKEN", "wrong"))));
             Assert.Equal(refused, ErrType.GetErrorDesc(await Call(4010, json.Replace("TOKEN", ""))));
+            if (channel == (int)GameChannel.Hive)
+            {
+                Assert.Equal(refused, ErrType.GetErrorDesc(await Call(4010, json.Replace("TOKEN", token).Replace("{\"channel\":4,\"dist\":1,\"userId\":\"c4\"", "{\"channel\":4,\"dist\":1,\"userId\":\"other\""))));
+            }
 
             string account = ChannelHelper.FormatAccount(user, (GameChannel)channel);
             await Call(4002, $"{{\"account\":\"{account}\",\"dist\":1,\"guid\":\"r{channel}\"}}");

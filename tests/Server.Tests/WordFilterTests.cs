@@ -25,11 +25,22 @@ namespace Server.Tests
 
             var bad = await InnerCommand.Dispatch(1006, new DData("cmd", "SetFilterWord", "args", new DData("type", WordFilterSystem.RegexNames, "content", "(open")));
             Assert.Equal(2301, bad.QueryInt("code"));
-            var set = await InnerCommand.Dispatch(1006, new DData("cmd", "SetFilterWord", "args", new DData("type", WordFilterSystem.RegexNames, "content", "^\\d+$\n ^dragon ")));
-            Assert.True(AdminResult.IsSuccess(set));
-            Assert.Equal("^\\d+$|^dragon", (await InnerCommand.Dispatch(1009, new DData())).QueryString(WordFilterSystem.RegexNames));
-            Assert.Equal("^\\d+$|^dragon", (await Mongo.Admin.FindManyAsync<BlackWord>(b => b.Type == WordFilterSystem.RegexNames))[0].Content);
+            var dead = new ServerAddress { AppType = AppType.Game, InnerAddress = "127.0.0.1:1" };
+            App.Config.Servers.Add(dead);
+            try
+            {
+                var set = await InnerCommand.Dispatch(1006, new DData("cmd", "SetFilterWord", "args", new DData("type", WordFilterSystem.RegexNames, "content", "^\\d+$\n ^dragon \nfoo | bar\n[ |_]x")));
+                Assert.Equal("success", set.QueryString("msg"));
+            }
+            finally
+            {
+                App.Config.Servers.Remove(dead);
+            }
+            Assert.Equal("^\\d+$|^dragon|foo | bar|[ |_]x", (await InnerCommand.Dispatch(1009, new DData())).QueryString(WordFilterSystem.RegexNames));
+            Assert.Equal("^\\d+$|^dragon|foo | bar|[ |_]x", (await Mongo.Admin.FindManyAsync<BlackWord>(b => b.Type == WordFilterSystem.RegexNames))[0].Content);
             Assert.True(WordFilter.I.RegexName.IsMatch("DragonKing"));
+            Assert.Null(await Filter.VerifyTeamName(NewPlayer(0), "foobar"));
+            Assert.Equal("Name_Ban", await Filter.VerifyTeamName(NewPlayer(0), "a x"));
             Assert.Equal(AdminResult.ArgumentCode, (await InnerCommand.Dispatch(1006, new DData("cmd", "SetFilterWord", "args", new DData("type", "BanWords")))).QueryInt("code"));
 
             Assert.True(AdminResult.IsSuccess(await InnerCommand.Dispatch(1005, new DData("oper", "SetFilterWord", "key", WordFilterSystem.RegexFraud, "value", "scam|(加|add)\\s*(微信|wechat|vx|qq)"))));
