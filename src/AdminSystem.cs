@@ -17,8 +17,8 @@ namespace ETHotfix
                 SingleComponent<WordFilterComponent>.Instance.SetFilterWord(args.QueryString("key"), args.QueryString("value"));
                 return ETTask.FromResult(AdminResult.Success(), false);
             },
-            [nameof(AdminOper.SendMailRoleConfig)] = SendMail,
-            [nameof(AdminOper.SendMailRoleAttach)] = SendMail,
+            [nameof(AdminOper.SendMailRoleConfig)] = args => SingleComponent<MailComponent>.Instance.SendMail(args),
+            [nameof(AdminOper.SendMailRoleAttach)] = args => SingleComponent<MailComponent>.Instance.SendMail(args),
         };
 
         public static async ETTask<DData> Handle(this AdminComponent self, DData args)
@@ -29,27 +29,6 @@ namespace ETHotfix
                 return AdminResult.Error(UnknownOper, $"unknown oper {oper}");
             }
             return await run(args);
-        }
-
-        /// <summary>
-        /// The mail (a config mail "id", or one with its attachments) is recorded on the role; the
-        /// game's mail rules that would deliver it are not part of this code.
-        /// </summary>
-        private static async ETTask<DData> SendMail(DData args)
-        {
-            var player = await SingleComponent<PlayerComponent>.Instance.GetOrLoad(args.QueryString("role").UID());
-            if (player == null)
-            {
-                return AdminResult.Error(RoleNotFound, "role not found");
-            }
-            var mail = new DData();
-            mail.Copy(args);
-            lock (player.Role)
-            {
-                player.Role.Mails.Add(mail);
-            }
-            await Mongo.Admin.ReplaceAsync<Role>(r => r.Guid == player.Role.Guid, player.Role, true);
-            return AdminResult.Success();
         }
     }
 }

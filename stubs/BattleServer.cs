@@ -1,7 +1,7 @@
 // Stand-in for the battle server (8001 CMD_G2B_BATTLE_CHECK): no battle is simulated. The result
 // is computed from the request: the team's Power against the level (100 a level) gives the win,
 // the seed (a new one when none is sent) gives the length, and a trial tower wave echoes the
-// progress it was asked for. A team without a Power cannot fight and is refused.
+// progress and the enemy Shape it was asked for. A team without a Power cannot fight and is refused.
 using System;
 using ETModel;
 
@@ -36,7 +36,7 @@ namespace ETHotfix
             {
                 log.Set("trialTower", new DData("PvpEnmeyWave", args.QueryInt("PvpEnmeyWave"), "PvpMyWave", args.QueryInt("PvpMyWave"),
                     "PvpMyMaxWave", args.QueryInt("PvpMyMaxWave"), "teamcache", args.Query("teamcache") ?? new DData(),
-                    "eteamcache", args.Query("eteamcache") ?? new DData(), "Shape", args.QueryInt("Shape", 1) > 0 ? args.QueryInt("Shape", 1) : 1));
+                    "eteamcache", args.Query("eteamcache") ?? new DData(), "Shape", args.QueryInt("Shape")));
             }
             return ETTask.FromResult(new DData("resultDb", result, "logDb", log), false);
         }

@@ -119,10 +119,18 @@ namespace Platforms
                 packages[r.Headers["packageId"]] = r.Body;
                 return new { code = 200, data = (object)null };
             },
-            ["/server/cp/service/user/stat/whitelist/query"] = r => LDSigned(r) ? new { code = 200, data = (object)whitelist.Values.ToList() } : LDBadSign,
+            ["/server/cp/service/user/stat/whitelist/query"] = r => !LDSigned(r) ? LDBadSign
+                : new { code = 200, data = (object)(whitelist.TryGetValue(r["package_id"] ?? "", out var list) ? list.Values.OrderBy(e => e.id).ToList() : new List<WhitelistEntry>()) },
             ["/ld/whitelist"] = r =>
             {
-                whitelist[r["uid"]] = new { uid = r["uid"], remark = r["remark"] ?? "", id = whitelist.Count + 1, updateTime = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") };
+                if (string.IsNullOrEmpty(r["uid"]) || string.IsNullOrEmpty(r["package_id"]))
+                {
+                    return new { code = 400, msg = "uid and package_id required" };
+                }
+                string now = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+                whitelist.GetOrAdd(r["package_id"], _ => new ConcurrentDictionary<string, WhitelistEntry>()).AddOrUpdate(r["uid"],
+                    uid => new WhitelistEntry(uid, r["remark"] ?? "", Interlocked.Increment(ref whitelistIds), now),
+                    (uid, old) => old with { remark = r["remark"] ?? "", updateTime = now });
                 return "ok";
             },
             ["/ld/packages"] = r => packages,
@@ -148,9 +156,12 @@ namespace Platforms
             ["/wechat/tokens"] = r => weChatTokens.ToString(),
         };
 
-        /// <summary>LD package info pushed, by package id, and the LD whitelist, by uid.</summary>
+        /// <summary>LD package info pushed, by package id, and the LD whitelist, by package id and uid; an entry keeps its id.</summary>
         private static readonly ConcurrentDictionary<string, string> packages = new ConcurrentDictionary<string, string>();
-        private static readonly ConcurrentDictionary<string, object> whitelist = new ConcurrentDictionary<string, object>();
+        private static readonly ConcurrentDictionary<string, ConcurrentDictionary<string, WhitelistEntry>> whitelist = new ConcurrentDictionary<string, ConcurrentDictionary<string, WhitelistEntry>>();
+        private static int whitelistIds;
+
+        private record WhitelistEntry(string uid, string remark, int id, string updateTime);
 
         /// <summary>The WeChat access token issued last, how many were issued, and the words a text check calls illegal.</summary>
         private static string weChatToken;

@@ -40,10 +40,17 @@ namespace Server.Tests
         [Fact]
         public async Task WebAdminCommandsAnswerTheirSummary()
         {
-            await http.PostAsync(TestServer.PlatformUrl + "/ld/whitelist", new FormUrlEncodedContent(new Dictionary<string, string> { ["uid"] = "w1", ["remark"] = "qa" }));
-            var whitelist = await InnerCommand.Dispatch(1006, new DData("cmd", "QueryWhitelist"));
-            Assert.Equal(0, whitelist.QueryInt("code"));
-            Assert.Contains("uid=w1 remark=qa", whitelist.QueryString("msg"));
+            async Task<string> Whitelist(string remark)
+            {
+                await http.PostAsync(TestServer.PlatformUrl + "/ld/whitelist", new FormUrlEncodedContent(new Dictionary<string, string> { ["uid"] = "w1", ["remark"] = remark, ["package_id"] = "400000012" }));
+                var whitelist = await InnerCommand.Dispatch(1006, new DData("cmd", "QueryWhitelist"));
+                Assert.Equal(0, whitelist.QueryInt("code"));
+                Assert.Contains("ios(400000011): 0 uid(s)", whitelist.QueryString("msg"));
+                return System.Text.RegularExpressions.Regex.Match(whitelist.QueryString("msg"), $"android\\(400000012\\): 1 uid\\(s\\)\\s+uid=w1 remark={remark} (id=\\d+)").Groups[1].Value;
+            }
+            string id = await Whitelist("qa");
+            Assert.NotEmpty(id);
+            Assert.Equal(id, await Whitelist("again"));
             var sync = await InnerCommand.Dispatch(1006, new DData("cmd", "SyncPackageInfo", "args", new DData()));
             Assert.Matches("^LD package info onlineDays=\\d+ serverCount=1: android\\(400000012\\)=ok ios\\(400000011\\)=ok$", sync.QueryString("msg"));
             Assert.Equal(WebAdminSystem.UnknownCommand, (await InnerCommand.Dispatch(1006, new DData("cmd", "Nope"))).QueryInt("code"));
