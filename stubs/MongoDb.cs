@@ -38,11 +38,10 @@ namespace ETModel
             }
         }
 
-        /// <summary>An empty filter or one made of an expression; no other filter is understood here.</summary>
+        /// <summary>An empty filter, all documents; no other filter is understood here.</summary>
         public ETTask<List<T>> FindManyAsync<T>(FilterDefinition<T> filter)
         {
-            return this.FindManyAsync(filter is ExpressionFilterDefinition<T> e ? e.Expression
-                : filter == FilterDefinition<T>.Empty ? (Expression<Func<T, bool>>)(_ => true)
+            return this.FindManyAsync(filter == FilterDefinition<T>.Empty ? (Expression<Func<T, bool>>)(_ => true)
                 : throw new NotSupportedException($"{filter.GetType().Name} is not understood by the in-memory database"));
         }
 

@@ -59,19 +59,7 @@ namespace ServiceStack.Redis
     }
 }
 
-namespace ServiceStack
-{
-    /// <summary>Present so that the namespace the hook battle code imports exists; nothing here uses it.</summary>
-    public interface IHasId<T>
-    {
-        T Id { get; }
-    }
-}
-
+// Present so that the namespace the hook battle code imports exists.
 namespace ServiceStack.Redis.Generic
 {
-    /// <summary>Present so that the namespace the hook battle code imports exists; nothing here uses it.</summary>
-    public interface IRedisTypedClientAsync<T>
-    {
-    }
 }

@@ -116,7 +116,7 @@ namespace Platforms
                 {
                     return LDBadSign;
                 }
-                packages[r.Headers["packageId"]] = r.Body;
+                packages.Enqueue(new { packageId = r.Headers["packageId"], body = r.Body });
                 return new { code = 200, data = (object)null };
             },
             ["/server/cp/service/user/stat/whitelist/query"] = r => !LDSigned(r) ? LDBadSign
@@ -156,8 +156,8 @@ namespace Platforms
             ["/wechat/tokens"] = r => weChatTokens.ToString(),
         };
 
-        /// <summary>LD package info pushed, by package id, and the LD whitelist, by package id and uid; an entry keeps its id.</summary>
-        private static readonly ConcurrentDictionary<string, string> packages = new ConcurrentDictionary<string, string>();
+        /// <summary>The LD package info pushes, in order, and the LD whitelist, by package id and uid; an entry keeps its id.</summary>
+        private static readonly ConcurrentQueue<object> packages = new ConcurrentQueue<object>();
         private static readonly ConcurrentDictionary<string, ConcurrentDictionary<string, WhitelistEntry>> whitelist = new ConcurrentDictionary<string, ConcurrentDictionary<string, WhitelistEntry>>();
         private static int whitelistIds;
 

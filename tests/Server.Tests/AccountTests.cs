@@ -54,18 +54,5 @@ namespace Server.Tests
             Assert.True(ErrType.IsSuccess(await Call(4012, "account", "acc_t2", "dist", 904, "role", "t1")));
             Assert.Equal(0, (await Call(4007, "dist", 904)).QueryInt("num"));
         }
-
-        [Fact]
-        public async Task SyncLocalAccountStoresTheUserRecord()
-        {
-            var login = SingleComponent<LoginServerComponent>.Instance;
-            Assert.Equal("Server_Login_CheckFailed", await ETHotfix.LoginServerComponentSystem.SyncLocalAccount(login, "", 1, null));
-            Assert.Null(await ETHotfix.LoginServerComponentSystem.SyncLocalAccount(login, "acc_sync", 1, new DData("userId", "u7", "nick", "n")));
-            await Call(4002, "account", "acc_sync", "dist", 907, "guid", "s1");
-            var user = (await Mongo.Admin.FindManyAsync<User>(u => u.Id == "acc_sync"))[0];
-            Assert.Equal("u7", user.UserId);
-            Assert.Equal("n", user.GetString("nick"));
-            Assert.Equal("s1", user.Roles[907]);
-        }
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Text;
 using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
@@ -37,6 +35,9 @@ namespace Server.Tests
 
         private static async Task<string> Send(HttpRequestMessage request) => await (await http.SendAsync(request)).Content.ReadAsStringAsync();
 
+        /// <summary>The LD package info pushes that the platform stand-in took, in order.</summary>
+        internal static async Task<List<JsonElement>> Pushes() => JsonDocument.Parse(await http.GetStringAsync(TestServer.PlatformUrl + "/ld/packages")).RootElement.EnumerateArray().ToList();
+
         [Fact]
         public async Task WebAdminCommandsAnswerTheirSummary()
         {
@@ -51,8 +52,11 @@ namespace Server.Tests
             string id = await Whitelist("qa");
             Assert.NotEmpty(id);
             Assert.Equal(id, await Whitelist("again"));
+            int days = (DateTime.Now.Date - DateTimeOffset.FromUnixTimeSeconds(1767225600).LocalDateTime.Date).Days + 1;
             var sync = await InnerCommand.Dispatch(1006, new DData("cmd", "SyncPackageInfo", "args", new DData()));
-            Assert.Matches("^LD package info onlineDays=\\d+ serverCount=1: android\\(400000012\\)=ok ios\\(400000011\\)=ok$", sync.QueryString("msg"));
+            Assert.Equal($"LD package info onlineDays={days} serverCount=1: android(400000012)=ok ios(400000011)=ok", sync.QueryString("msg"));
+            var pushed = (await Pushes()).Last(p => p.GetProperty("packageId").GetString() == "400000012");
+            Assert.Equal($"{{\"packageId\":400000012,\"onlineDays\":{days},\"serverCount\":1}}", pushed.GetProperty("body").GetString());
             Assert.Equal(WebAdminSystem.UnknownCommand, (await InnerCommand.Dispatch(1006, new DData("cmd", "Nope"))).QueryInt("code"));
         }
 
@@ -94,11 +98,20 @@ namespace Server.Tests
 
             string body = Award("aw-" + role, role);
             Assert.Equal(HttpPriteToService.SUCCESS, await Send(Signed(HttpMethod.Post, "priteto/award", body)));
-            Assert.Equal(HttpPriteToService.SUCCESS, await Send(Signed(HttpMethod.Post, "priteto/award", body)));
+            var upper = Signed(HttpMethod.Post, "priteto/award", body);
+            upper.Headers.Remove("sign");
+            upper.Headers.Add("sign", Security.MD5(body + "1700000000" + "YOUR_PRITETO_NOTIFY_KEY").ToUpperInvariant());
+            Assert.Equal(HttpPriteToService.SUCCESS, await Send(upper));
             var mail = Assert.Single(await Mails(role));
             Assert.Equal(77, mail.QueryInt("id"));
             Assert.Equal(HttpPriteToService.Failed("bad sign"), await Send(Signed(HttpMethod.Post, "priteto/award", body, false)));
             Assert.Equal(HttpPriteToService.Failed("unknown serverId"), await Send(Signed(HttpMethod.Post, "priteto/award", Award("aw2", role, "9"))));
+            foreach (var (key, value, reason) in new[] { ("awardId", " ", "awardId required"), ("serverId", "0", "bad serverId"), ("awardCode", "x", "unknown awardCode") })
+            {
+                var bad = new DData(Award("aw4", role));
+                bad.Set(key, value);
+                Assert.Equal(HttpPriteToService.Failed(reason), await Send(Signed(HttpMethod.Post, "priteto/award", bad.ToString())));
+            }
             Assert.Equal(HttpPriteToService.Failed("role not found"), await Send(Signed(HttpMethod.Post, "priteto/award", Award("aw3", other))));
             Assert.Empty(await Mails(other));
         }
@@ -106,93 +119,68 @@ namespace Server.Tests
         [Fact]
         public async Task LDOnlineCountsLoggedInLDPlayersPerPlatform()
         {
-            string role = await NewRole("ldo@10");
-            await InnerCommand.Dispatch(7002, new DData("role", role, "user", new DData("Id", "ldo@10", "Data", new DData("channel", 10, "platform", "ios"))));
-            var ios = JsonDocument.Parse(await Send(Signed(HttpMethod.Get, "priteto/online?packageId=400000011", null))).RootElement;
-            Assert.Equal(1, ios[0].GetProperty("serverId").GetInt32());
-            Assert.True(ios[0].GetProperty("number").GetInt32() >= 1);
-            Assert.Equal(PriteToPublisher.CountOnline("ios"), (await InnerCommand.Dispatch(3009, new DData("platform", "ios"))).QueryInt("number"));
+            async Task<string> LogIn(string account, int channel)
+            {
+                string role = await NewRole(account);
+                await InnerCommand.Dispatch(7002, new DData("role", role, "user", new DData("Id", account, "Data", new DData("channel", channel, "platform", "ios"))));
+                return role;
+            }
+            async Task<int> Online()
+            {
+                var ios = JsonDocument.Parse(await Send(Signed(HttpMethod.Get, "priteto/online?packageId=400000011", null))).RootElement;
+                Assert.Equal(1, ios[0].GetProperty("serverId").GetInt32());
+                Assert.Equal(ios[0].GetProperty("number").GetInt32(), (await InnerCommand.Dispatch(3009, new DData("platform", "ios"))).QueryInt("number"));
+                return ios[0].GetProperty("number").GetInt32();
+            }
+            string first = await LogIn("ldo@10", 10);
+            await LogIn("ldp@10", 10);
+            await LogIn("ldq@0", 0);
+            Assert.Equal(2, await Online());
+            await InnerCommand.Dispatch(7003, new DData("role", first));
+            Assert.Equal(1, await Online());
             Assert.Equal(HttpPriteToService.Failed("bad sign"), await Send(Signed(HttpMethod.Get, "priteto/online?packageId=400000011", null, false)));
             Assert.Equal(HttpPriteToService.Failed("unknown packageId"), await Send(Signed(HttpMethod.Get, "priteto/online?packageId=1", null)));
         }
+    }
+
+    [CollectionDefinition(nameof(ModeAndChannel), DisableParallelization = true)]
+    public class ModeAndChannel
+    {
+    }
+
+    /// <summary>Changes the Mode and Channel settings, so it runs alone.</summary>
+    [Collection(nameof(ModeAndChannel))]
+    public class ManagerTimerTests
+    {
+        public ManagerTimerTests() => TestServer.Start();
 
         [Fact]
-        public void NotifySignAndAwardFields()
+        public async Task TheTimerPushesThePackageInfoInProductModeOnTheLDChannelOnly()
         {
-            string sign = Security.MD5("{}" + "17" + "YOUR_PRITETO_NOTIFY_KEY");
-            Assert.True(PriteToServerConfig.CheckNotifySign("{}", "17", sign.ToUpperInvariant()));
-            Assert.False(PriteToServerConfig.CheckNotifySign("{} ", "17", sign));
-            Assert.False(PriteToServerConfig.CheckNotifySign("{}", "", sign));
-
-            var good = new DData("awardId", "a", "cpUid", "u", "roleId", "r", "serverId", "3", "awardCode", "12");
-            Assert.Null(HttpPriteToService.ParseAward(good, out var award));
-            Assert.Equal((3, 12), (award.Dist, award.MailId));
-            foreach (var (key, value, reason) in new[] { ("awardId", " ", "awardId required"), ("cpUid", "", "cpUid required"), ("roleId", "", "roleId required"),
-                ("serverId", "-1", "bad serverId"), ("serverId", "0", "bad serverId"), ("awardCode", "x", "unknown awardCode") })
+            string mode = App.Options.Mode;
+            int channel = App.Config.Channel;
+            App.Options.Mode = "Product";
+            try
             {
-                var bad = new DData(good.ToString());
-                bad.Set(key, value);
-                Assert.Equal(reason, HttpPriteToService.ParseAward(bad, out _));
+                App.Config.Channel = (int)GameChannel.Hive;
+                int before = (await AdminTests.Pushes()).Count;
+                PriteToPublisher.Tick();
+                await Task.Delay(500);
+                Assert.Equal(before, (await AdminTests.Pushes()).Count);
+
+                App.Config.Channel = (int)GameChannel.PriteTo;
+                PriteToPublisher.Tick();
+                for (int i = 0; i < 50 && (await AdminTests.Pushes()).Count < before + 2; i++)
+                {
+                    await Task.Delay(100);
+                }
+                Assert.Equal(before + 2, (await AdminTests.Pushes()).Count);
             }
-            Assert.Equal("bad body", HttpPriteToService.ParseAward(null, out _));
-        }
-
-        private class Canned : HttpMessageHandler
-        {
-            public HttpRequestMessage Last;
-            public Func<HttpResponseMessage> Answer;
-
-            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            finally
             {
-                this.Last = request;
-                return Task.FromResult(this.Answer());
+                App.Options.Mode = mode;
+                App.Config.Channel = channel;
             }
-        }
-
-        [Fact]
-        public async Task ServerApiSignsAndRefusesFailures()
-        {
-            Assert.Equal(Security.MD5("b;1;r;;YOUR_PRITETO_SERVICE_KEY"), PriteToServerApi.Sign("b", "1", "r"));
-            var handler = new Canned();
-            var client = new HttpClient(handler);
-            HttpResponseMessage Reply(HttpStatusCode status, string text) => new HttpResponseMessage(status) { Content = new StringContent(text) };
-
-            handler.Answer = () => Reply(HttpStatusCode.OK, "{\"code\":200,\"data\":{\"x\":1}}");
-            Assert.Equal(1, (await PriteToServerApi.PostAsync(client, "9", "/p", "{}")).Value.GetProperty("x").GetInt32());
-            var headers = handler.Last.Headers;
-            Assert.Equal(PriteToServerApi.Sign("{}", headers.GetValues("time").First(), headers.GetValues("requestId").First()), headers.GetValues("sign").First());
-            handler.Answer = () => Reply(HttpStatusCode.OK, "{\"code\":200}");
-            Assert.Equal(JsonValueKind.Null, (await PriteToServerApi.PostAsync(client, "9", "/p", "{}")).Value.ValueKind);
-
-            foreach (var answer in new Func<HttpResponseMessage>[] {
-                () => Reply(HttpStatusCode.OK, "{\"code\":\"200\"}"), () => Reply(HttpStatusCode.OK, "{\"code\":500}"),
-                () => Reply(HttpStatusCode.InternalServerError, "{\"code\":200}"), () => Reply(HttpStatusCode.OK, "not json"),
-                () => throw new HttpRequestException("down") })
-            {
-                handler.Answer = answer;
-                Assert.Null(await PriteToServerApi.PostAsync(client, "9", "/p", "{}"));
-            }
-        }
-
-        [Fact]
-        public void PackageInfoCountsOpenedEnabledDistsAndCalendarDays()
-        {
-            long day = DateMgr.Game.GetDayStartTime(1767225600);
-            long now = day + 2 * 86400 + 60;
-            var dists = new List<(long, bool)> { (day + 86400 - 1, false), (day + 3600, true), (0, false), (now + 1, false), (day + 2 * 86400, false) };
-            Assert.Equal((3L, 2L), PriteToPublisher.ComputePackageInfo(dists, now));
-            Assert.Equal((0L, 0L), PriteToPublisher.ComputePackageInfo(new List<(long, bool)> { (0, false), (now + 5, false) }, now));
-        }
-
-        [Fact]
-        public void WhitelistKeepsItemsWithAUid()
-        {
-            var data = JsonDocument.Parse("[{\"uid\":12,\"remark\":\"r\"},{\"remark\":\"no uid\"},3,{\"uid\":\"u2\",\"id\":5}]").RootElement;
-            var items = PriteToServerApi.ParseWhitelist(data);
-            Assert.Equal(new[] { "12", "u2" }, items.Select(i => i.QueryString("uid")));
-            Assert.Equal("", items[0].QueryString("id"));
-            Assert.Equal("5", items[1].QueryString("id"));
-            Assert.Empty(PriteToServerApi.ParseWhitelist(JsonDocument.Parse("{}").RootElement));
         }
     }
 }

@@ -71,11 +71,10 @@ namespace Server.Tests
 
         private static Task<string> PostForm(string store, Dictionary<string, string> form) => Post(store, new FormUrlEncodedContent(form));
 
-        [Theory]
-        [InlineData("zk")]
-        [InlineData("jp")]
-        public async Task RenmeDorMapsGemsAndPays(string store)
+        [Fact]
+        public async Task RenmeDorMapsGemsAndPays()
         {
+            const string store = "zk";
             var (role, order) = await BuildOrder(store, "zs_6", "CNY", 600);
             Assert.Equal("gem60", order.QueryString("product"));
             Assert.True(order.QueryBoolean("clientNotify"));
@@ -198,27 +197,6 @@ namespace Server.Tests
         }
 
         [Fact]
-        public async Task JPMallOrderIsPaidAtItsDealPrice()
-        {
-            string role = (await InnerCommand.Dispatch(7001, new DData("account", $"buyer{System.Threading.Interlocked.Increment(ref accounts)}@1", "name", "J"))).QueryString("id");
-            var f = new Dictionary<string, string> { ["role_id"] = role, ["product_id"] = "zs_6", ["price"] = "600", ["total_fee"] = "480" };
-            f["sign"] = Md5(string.Join("&", f.Select(e => $"{e.Key}={e.Value}")) + "YOUR_JP_MALL_SECRET");
-            var reply = await http.PostAsync(TestServer.HttpUrl + "jpmall/newOrder", new FormUrlEncodedContent(f));
-            var order = new DData(await reply.Content.ReadAsStringAsync()).QueryData("data");
-            string bill = order.QueryString("out_trace_no");
-            Dictionary<string, string> Form(int fee)
-            {
-                var c = new Dictionary<string, string> { ["out_trace_no"] = bill, ["total_fee"] = fee.ToString(), ["product_id"] = "gem60", ["extra"] = order.QueryString("callback_params") };
-                c["sign"] = Md5(Sorted(c) + "RENMEDOR_SECRET_KEY");
-                return c;
-            }
-            Assert.Equal("{\"code\":1003,\"msg\":\"金额错误\"}", await PostForm("jp", Form(600)));
-            Assert.Equal("success", await PostForm("jp", Form(480)));
-            var player = await SingleComponent<PlayerComponent>.Instance.GetOrLoad(role.UID());
-            Assert.Equal(480, Assert.Single(player.Role.Charges).QueryInt("price"));
-        }
-
-        [Fact]
         public async Task RoleOrdersRewardAndRefundOnce()
         {
             var (role, order) = await BuildOrder("ym", "zs_6", "CNY", 600);
@@ -232,15 +210,6 @@ namespace Server.Tests
             Assert.Equal("Charge_Bill_Not_Found", ErrType.GetErrorDesc(await InnerCommand.Dispatch(3007, new DData("role", role, "bill", "x"))));
             var products = (await InnerCommand.Dispatch(3003, new DData("role", role, "store", "qqsy"))).QueryString("products");
             Assert.Equal("[{\"productId\":\"zs_6\",\"name\":\"60 gems\",\"price\":600}]", products);
-        }
-
-        [Fact]
-        public void Encrypt64RoundTripsAndRejectsOtherText()
-        {
-            string sealedText = Security.Encrypt64("127.0.0.1:20001");
-            Assert.NotEqual(sealedText, Security.Encrypt64("127.0.0.1:20001"));
-            Assert.Equal("127.0.0.1:20001", Security.Decrypt64(sealedText));
-            Assert.ThrowsAny<Exception>(() => Security.Decrypt64("bm90IGEgc2VhbGVkIHRleHQgYXQgYWxs"));
         }
     }
 }

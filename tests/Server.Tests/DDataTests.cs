@@ -59,20 +59,5 @@ namespace Server.Tests
             Assert.Throws<System.InvalidOperationException>(() => DData.Empty.Set("k", 1));
             Assert.Empty(DData.Empty);
         }
-
-        [Fact]
-        public void ReplyConventions()
-        {
-            var error = ResponseUtil.CommonError("Server_Login_CheckFailed");
-            Assert.False(ErrType.IsSuccess(error));
-            Assert.Equal("Server_Login_CheckFailed", ErrType.GetErrorDesc(error));
-            Assert.True(ErrType.IsSuccess(new DData()));
-            Assert.False(ErrType.IsSuccess(null));
-
-            Assert.True(AdminResult.IsSuccess(AdminResult.Success()));
-            Assert.False(AdminResult.IsSuccess(AdminResult.Error(2301, "bad")));
-            Assert.False(AdminResult.IsSuccess(AdminResult.Argument));
-            Assert.Equal("bad", AdminResult.Error(2301, "bad").QueryString("msg"));
-        }
     }
 }

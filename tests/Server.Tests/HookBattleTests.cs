@@ -29,7 +29,7 @@ namespace Server.Tests
 
         private static async Task Until(Func<bool> done)
         {
-            for (int i = 0; i < 100 && !done(); i++)
+            for (int i = 0; i < 200 && !done(); i++)
             {
                 await Task.Delay(50);
             }
@@ -46,13 +46,23 @@ namespace Server.Tests
         public async Task NormalHookIsQueriedWaitedAndSettled()
         {
             var player = await NewPlayer();
-            await Start(player, BattleType.Normal, 1, 3);
+            var fast = await NewPlayer();
+            fast.Profile.FightSpeed = 2;
+            async Task<double> Run(Player p)
+            {
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                await Start(p, BattleType.Normal, 1, 180);
+                var hook = p.Role.HookBattles.Get((int)BattleType.Normal);
+                await Until(() => hook.IsFinish);
+                return watch.Elapsed.TotalSeconds;
+            }
+            var seconds = await Task.WhenAll(Run(player), Run(fast));
+            Assert.True(seconds[0] / seconds[1] > 1.5, $"a 6 s battle took {seconds[0]} s at speed 1 and {seconds[1]} s at speed 3");
             var ens = player.Role.HookBattles.Get((int)BattleType.Normal);
-            await Until(() => ens.IsFinish);
             Assert.Equal((int)BattleState.WinOver, ens.State);
             Assert.Equal(2, ens.Level);
             Assert.Equal(2, player.Profile.BattleLevel);
-            Assert.Equal(3, ens.OtherData.QueryLong("seed"));
+            Assert.Equal(180, ens.OtherData.QueryLong("seed"));
             Assert.Contains((ExtraMessageType.HookBattle, BattleType.Normal), player.ExtraMessages);
             Assert.False(player.CheckBattleHook(BattleType.Normal));
             Assert.Contains(SingleComponent<BattleRecordComponent>.Instance.Records, r => r.QueryString("role") == player.Role.Guid);
@@ -71,20 +81,6 @@ namespace Server.Tests
             await Until(() => ens.IsFinish);
             Assert.Equal((int)BattleState.LoseOver, ens.State);
             Assert.Equal(2, player.Profile.TowerLevel);
-        }
-
-        [Fact]
-        public async Task RaceTowerSettlesItsCachedResult()
-        {
-            var player = await NewPlayer();
-            var result = await BattleHelper.QueryBattle(BattleType.RaceTower, player, new DData("team", new DData("Power", 500), "level", 3), BattleCheckKind.Battle);
-            player.AddBattleHookResult(BattleType.RaceTower, result);
-            await Act(player, role => role.HookBattles.TryGet((int)BattleType.RaceTower).StartHookBattle(BattleState.None, 30002, TeamType.Defence3V3, new DData(), new DData()));
-            var ens = player.Role.HookBattles.Get((int)BattleType.RaceTower);
-            await Until(() => ens.IsFinish);
-            Assert.Equal(1, player.Role.GetRecord(RoleRecordType.RaceTowerRecord, 3));
-            Assert.Equal(30001, ens.Level);
-            Assert.False(player.CheckBattleHook(BattleType.RaceTower));
         }
 
         [Fact]

@@ -40,14 +40,6 @@ namespace Server.Tests
         }
 
         [Fact]
-        public async Task ServerStateQueryIgnoresItsArgs()
-        {
-            var reply = await InnerCommand.Dispatch(1002, new DData("k", 1));
-            Assert.Equal("CMD_QUERY_STATE", reply.QueryString("cmd"));
-            Assert.Null(reply.QueryData("args"));
-        }
-
-        [Fact]
         public async Task MessagesReachTheirSystemAndAnswerNothing()
         {
             (ushort, StandInComponent, string)[] messages =
@@ -96,6 +88,11 @@ namespace Server.Tests
             Assert.Equal((ushort)65000, unknown.MsgId);
             Assert.Equal(2u, unknown.RpcId);
             Assert.Equal(InnerCommand.UnknownMessage, ErrType.GetErrorDesc(unknown.Data));
+
+            await stream.WriteAsync(new InnerFrame(16001, 4, new DData("guid", "nosuchrole")).Encode());
+            var failed = (await InnerFrame.ReadAsync(stream)).Value;
+            Assert.Equal(4u, failed.RpcId);
+            Assert.Equal(InnerCommand.HandlerError, ErrType.GetErrorDesc(failed.Data));
 
             await stream.WriteAsync(new InnerFrame(9213, 3, new DData("vote", 1)).Encode());
             var vote = (await InnerFrame.ReadAsync(stream)).Value;

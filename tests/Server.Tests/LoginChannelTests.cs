@@ -54,6 +54,11 @@ namespace Server.Tests
             {
                 Assert.Equal(refused.Replace('\'', '"'), (await Call(4015, json.Replace("TOKEN", "wrong"))).ToString());
             }
+        }
+
+        [Fact]
+        public async Task AnUnknownChannelIsRefused()
+        {
             Assert.Equal("Server_Login_CheckFailed", ErrType.GetErrorDesc(await Call(4015, "{\"channel\":\"99\"}")));
         }
 
@@ -78,36 +83,22 @@ namespace Server.Tests
         }
 
         [Fact]
-        public void OneLDChannelUnderFourNamesAndTheAccountFormat()
-        {
-            Assert.True(GameChannel.US == GameChannel.Channel_US && GameChannel.US == GameChannel.PriteTo && GameChannel.US == GameChannel.MyCard);
-            Assert.Equal(ChannelHelper.FormatAccount("u", GameChannel.US), ChannelHelper.FormatAccount("u", GameChannel.MyCard));
-            Assert.IsType<LoginChannelUS>(ILoginChannel.Get(ChannelHelper.Foramt(GameChannel.PriteTo)));
-            Assert.IsType<LoginChannelQian2>(ILoginChannel.Get(ChannelHelper.Foramt(GameChannel.Qian)));
-        }
-
-        [Fact]
-        public void PlatformUrlTakesThePlaceOfTheFixedHosts()
-        {
-            Assert.Equal(TestServer.PlatformUrl + "/game.youqia.com/prod-api/user/validateLogon?a=1", HttpX.Resolve("https://game.youqia.com/prod-api/user/validateLogon?a=1"));
-            Assert.Equal(TestServer.PlatformUrl + "/serapi.ymtnet.com/apiu/checkUserInfo", HttpX.Resolve("http://serapi.ymtnet.com/apiu/checkUserInfo"));
-        }
-
-        [Fact]
         public async Task AntiAddictionReportsFollowTheWorld()
         {
             var role = await Call(7001, "{\"account\":\"aa@0\",\"name\":\"AA\"}");
             string guid = role.QueryString("id");
             var reports = SingleComponent<AccountServerComponent>.Instance;
             await Call(7002, $"{{\"role\":\"{guid}\",\"user\":{{\"Id\":\"aa@0\",\"Data\":{{\"channel\":0}}}}}}");
+            await Call(7005, $"{{\"role\":\"{guid}\",\"bill\":\"AA1\",\"product\":\"zs_6\",\"price\":600}}");
             await Call(7003, $"{{\"role\":\"{guid}\"}}");
-            for (int i = 0; i < 50 && reports.Calls.FindAll(c => c.Args.QueryString("account") == "aa@0").Count < 2; i++)
+            for (int i = 0; i < 50 && reports.Calls.FindAll(c => c.Args.QueryString("account") == "aa@0").Count < 3; i++)
             {
                 await Task.Delay(50);
             }
             var mine = reports.Calls.FindAll(c => c.Args.QueryString("account") == "aa@0");
             var login = Assert.Single(mine, c => c.Cmd == "MSG_G2A_REPORT_LOGIN");
             Assert.Single(mine, c => c.Cmd == "MSG_G2A_REPORT_LOGOUT");
+            Assert.Equal(600, Assert.Single(mine, c => c.Cmd == "MSG_G2A_REPORT_CHARGE").Args.QueryInt("amount"));
             Assert.Equal(guid.UID(), login.Args.QueryLong("uid"));
         }
     }

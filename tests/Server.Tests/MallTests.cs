@@ -36,12 +36,11 @@ namespace Server.Tests
             return (user, role.QueryString("id"));
         }
 
-        [Theory]
-        [InlineData("jpmall", "1")]
-        [InlineData("usmall", "10")]
-        public async Task JPAndUSMallsAnswerARolesInfoProductsAndOrders(string mall, string channel)
+        [Fact]
+        public async Task JPMallAnswersARolesInfoProductsAndAnOrderPaidAtItsDealPrice()
         {
-            var (user, role) = await NewRole(channel);
+            const string mall = "jpmall";
+            var (user, role) = await NewRole("1");
             var f = new Dictionary<string, string> { ["user_id"] = user };
             var roles = await Call(mall + "/roles", f, JPSign(f));
             Assert.Equal(0, roles.QueryInt("ret"));
@@ -51,14 +50,24 @@ namespace Server.Tests
             Assert.Equal(-3, (await Call(mall + "/roles", none, JPSign(none))).QueryInt("ret"));
 
             f = new Dictionary<string, string> { ["role_id"] = role, ["server_id"] = "1" };
-            Assert.Equal("1", (await Call(mall + "/roleInfo", f, JPSign(f))).QueryData("data").QueryString("server_id"));
+            var info = (await Call(mall + "/roleInfo", f, JPSign(f))).QueryData("data");
+            Assert.Equal(("M" + user, 1, "1"), (info.QueryString("role_name"), info.QueryInt("role_level"), info.QueryString("server_id")));
             Assert.Equal(-5, (await Call(mall + "/products", new Dictionary<string, string>(f) { ["server_id"] = "2" }, JPSign(new Dictionary<string, string>(f) { ["server_id"] = "2" }))).QueryInt("ret"));
             Assert.Equal("zs_6", (await Call(mall + "/products", f, JPSign(f))).QueryData("data").QueryString("product_id"));
 
-            f = new Dictionary<string, string> { ["role_id"] = role, ["product_id"] = "zs_6", ["price"] = "600", ["total_fee"] = "600" };
+            f = new Dictionary<string, string> { ["role_id"] = role, ["product_id"] = "zs_6", ["price"] = "600", ["total_fee"] = "480" };
             var order = (await Call(mall + "/newOrder", f, JPSign(f))).QueryData("data");
             Assert.EndsWith("/store/jp", order.QueryString("callback_url"));
-            Assert.False(string.IsNullOrEmpty(order.QueryString("out_trace_no")));
+            async Task<string> Pay(int fee)
+            {
+                var c = new SortedDictionary<string, string>(System.StringComparer.Ordinal) { ["out_trace_no"] = order.QueryString("out_trace_no"), ["total_fee"] = fee.ToString(), ["product_id"] = "gem60", ["extra"] = order.QueryString("callback_params") };
+                var signed = new Dictionary<string, string>(c) { ["sign"] = Security.MD5(Query(new Dictionary<string, string>(c)) + "RENMEDOR_SECRET_KEY") };
+                return await (await http.PostAsync(order.QueryString("callback_url"), new FormUrlEncodedContent(signed))).Content.ReadAsStringAsync();
+            }
+            Assert.Equal("{\"code\":1003,\"msg\":\"金额错误\"}", await Pay(600));
+            Assert.Equal("success", await Pay(480));
+            var charge = Assert.Single((await SingleComponent<PlayerComponent>.Instance.GetOrLoad(role.UID())).Role.Charges);
+            Assert.Equal(("zs_6", 480), (charge.QueryString("product"), charge.QueryInt("price")));
             f["product_id"] = "nothing";
             Assert.Equal(-6, (await Call(mall + "/newOrder", f, JPSign(f))).QueryInt("ret"));
         }
@@ -82,7 +91,12 @@ namespace Server.Tests
             f["productId"] = "zs_6";
             var order = await Call("webpay/newOrder", f, QQSign(f));
             Assert.Equal(1, order.QueryInt("code"));
-            Assert.False(string.IsNullOrEmpty(order.QueryData("result").QueryString("cpOrderID")));
+            var bill = new SortedDictionary<string, string>(System.StringComparer.Ordinal) { ["cpOrderID"] = order.QueryData("result").QueryString("cpOrderID"), ["orderStatus"] = "SUCCESS",
+                ["amount"] = "600", ["currency"] = "CNY", ["orderId"] = "Q9", ["appId"] = "1417", ["callBackInfo"] = order.QueryData("result").QueryString("callBackInfo") };
+            bill["sign"] = Security.MD5(Query(new Dictionary<string, string>(bill)) + "&key=QIAN_APP_1417_SECRET");
+            Assert.Equal("SUCCESS", await (await http.PostAsync(TestServer.HttpUrl + "store/qqsy", new FormUrlEncodedContent(bill))).Content.ReadAsStringAsync());
+            var charge = Assert.Single((await SingleComponent<PlayerComponent>.Instance.GetOrLoad(role.UID())).Role.Charges);
+            Assert.Equal(("zs_6", 600), (charge.QueryString("product"), charge.QueryInt("price")));
         }
 
         private static Dictionary<string, string> Notice(string type, string role, string dist, string purchase) => new Dictionary<string, string>

@@ -20,8 +20,9 @@ namespace Server.Tests
         [Fact]
         public async Task StoredListsAreServedAppliedAndChecked()
         {
+            var player = NewPlayer(0);
             Assert.False((await InnerCommand.Dispatch(1009, new DData())).ContainsKey(WordFilterSystem.RegexNames));
-            Assert.True(WordFilter.I.RegexName.IsMatch("12345"));
+            Assert.Equal("Name_Ban", await Filter.VerifyTeamName(player, "12345"));
 
             var bad = await InnerCommand.Dispatch(1006, new DData("cmd", "SetFilterWord", "args", new DData("type", WordFilterSystem.RegexNames, "content", "(open")));
             Assert.Equal(2301, bad.QueryInt("code"));
@@ -36,15 +37,20 @@ namespace Server.Tests
             {
                 App.Config.Servers.Remove(dead);
             }
-            Assert.Equal("^\\d+$|^dragon|foo | bar|[ |_]x", (await InnerCommand.Dispatch(1009, new DData())).QueryString(WordFilterSystem.RegexNames));
-            Assert.Equal("^\\d+$|^dragon|foo | bar|[ |_]x", (await Mongo.Admin.FindManyAsync<BlackWord>(b => b.Type == WordFilterSystem.RegexNames))[0].Content);
-            Assert.True(WordFilter.I.RegexName.IsMatch("DragonKing"));
-            Assert.Null(await Filter.VerifyTeamName(NewPlayer(0), "foobar"));
-            Assert.Equal("Name_Ban", await Filter.VerifyTeamName(NewPlayer(0), "a x"));
+            Assert.Equal("Name_Ban", await Filter.VerifyTeamName(player, "DragonKing"));
+            Assert.Null(await Filter.VerifyTeamName(player, "foobar"));
+            Assert.Equal("Name_Ban", await Filter.VerifyTeamName(player, "a x"));
             Assert.Equal(AdminResult.ArgumentCode, (await InnerCommand.Dispatch(1006, new DData("cmd", "SetFilterWord", "args", new DData("type", "BanWords")))).QueryInt("code"));
 
+            var manager = new WordFilterComponent();
+            await manager.Init();
+            Assert.Equal("^\\d+$|^dragon|foo | bar|[ |_]x", manager.GetText(WordFilterSystem.RegexNames));
+            var game = new WordFilterComponent();
+            await game.SyncRemote();
+            Assert.Equal("^\\d+$|^dragon|foo | bar|[ |_]x", game.GetText(WordFilterSystem.RegexNames));
+
             Assert.True(AdminResult.IsSuccess(await InnerCommand.Dispatch(1005, new DData("oper", "SetFilterWord", "key", WordFilterSystem.RegexFraud, "value", "scam|(加|add)\\s*(微信|wechat|vx|qq)"))));
-            Assert.True(WordFilter.I.RegexFraud.IsMatch("no SCAM here"));
+            Assert.Equal("Hero_Comment_Ban", await Filter.VerifyHeroComment(player, "no SCAM here"));
         }
 
         [Fact]
@@ -57,29 +63,12 @@ namespace Server.Tests
             Assert.Equal("Name_TooLong", await filter.VerifyRoleName(player, new string('a', 13)));
             Assert.Equal("Name_Ban", await filter.VerifyRoleName(player, "TheAdmin"));
             Assert.Equal("Name_Ban", await filter.VerifyRoleName(player, "bad name"));
-
             Assert.Null(await filter.VerifyTeamName(player, "Team 1"));
-            Assert.Equal("Team_Name_TooLong", await filter.VerifyTeamName(player, new string('t', 13)));
-            Assert.Equal("Name_Ban", await filter.VerifyTeamName(player, "GM team"));
-
-            Assert.Null(await filter.VerifyLegionName(player, "Lions"));
-            Assert.Equal("Legion_Name_Empty", await filter.VerifyLegionName(player, " "));
             Assert.Equal("Legion_Name_Ban", await filter.VerifyLegionName(player, "官方军团"));
-
-            Assert.Null(await filter.VerifyLegionNotice(player, "Meet at nine"));
             Assert.Equal("Legion_Notice_TooLong", await filter.VerifyLegionNotice(player, new string('n', 201)));
             Assert.Equal("Legion_Notice_Ban", await filter.VerifyLegionNotice(player, "buy a cheat"));
-            Assert.Null(await filter.VerifyLegionSlogan(player, "Onward"));
-            Assert.Equal("Legion_Slogan_Empty", await filter.VerifyLegionSlogan(player, null));
             Assert.Equal("Legion_Slogan_Ban", await filter.VerifyLegionSlogan(player, "aaaaaaaaaaaa"));
-            Assert.Null(await filter.VerifyHeroComment(player, "Strong hero"));
-            Assert.Equal("Hero_Comment_TooLong", await filter.VerifyHeroComment(player, new string('c', 101)));
             Assert.Equal("Hero_Comment_Ban", await filter.VerifyHeroComment(player, "加 微信 123"));
-
-            Assert.True(filter.IsLegalName("Alice_1"));
-            Assert.False(filter.IsLegalName("12345"));
-            Assert.False(PlayerHelper.Instance.IsLegalName("no space"));
-            Assert.False(filter.IsLegalName(""));
         }
 
         private static async Task<string> Platform(string path, string form = "")

@@ -69,12 +69,17 @@ namespace Server.Tests
             long uid = guid.UID();
             await Call(9251, "id", uid);
             await Call(9252, "id", uid, "host", 3);
-            var pushes = SingleComponent<PlayerSessionComponent>.Instance.Sessions[uid].Pushes;
+            var session = SingleComponent<PlayerSessionComponent>.Instance.Sessions[uid];
+            var pushes = session.Pushes;
             Assert.Equal(new[] { (ushort)OpenTypeId.HostRefresh, (ushort)OpenTypeId.HostRequest }, pushes.Select(p => p.Opcode));
             Assert.Equal(3, pushes[1].Data.QueryInt("host"));
 
-            Assert.IsType<ETHotfix.PushCastlePeakResult>(ETHotfix.IPushHandler.Get("PushCastlePeakResult"));
-            Assert.Null(await Call(7016, "role", guid, "name", "PushCastlePeakResult"));
+            Assert.True(ErrType.IsSuccess(await Call(7009, "role", guid, "battle", 5)));
+            for (int i = 0; i < 50 && (pushes = session.Pushes).Count < 3; i++)
+            {
+                await Task.Delay(20);
+            }
+            Assert.Equal(((ushort)OpenTypeId.BattleCheck, 5), (pushes[2].Opcode, pushes[2].Data.QueryInt("battle")));
         }
 
         [Fact]
