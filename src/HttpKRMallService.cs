@@ -128,7 +128,14 @@ namespace ETHotfix
                     return Response.InvalidAppId;
                 }
 
-                var userId = args.QueryString("vid");
+                var sign = Security.MD5($"sdkid={args.QueryString("sdkid")}&orderid={args.QueryString("orderid")}&uid={args.QueryString("uid")}&appid={appId}" +
+                                        $"&amt={args.QueryString("amt")}&type={type}&uuid={args.QueryString("uuid")}&key={AppSecret}");
+                if (!string.Equals(sign, args.QueryString("sign"), StringComparison.OrdinalIgnoreCase)) {
+                    Tracer.Store.Trace(Store, $"{nameof(NotifyCharged)} bad sign: {args.QueryString("sign")}");
+                    return Response.BadSignature;
+                }
+
+                var userId = args.QueryString("uid");
                 if (string.IsNullOrEmpty(userId)) {
                     Tracer.Store.Trace(Store, $"{nameof(NotifyCharged)} bad userId from uid: {userId}");
                     return Response.InvalidUserId;
@@ -180,6 +187,8 @@ namespace ETHotfix
                 var productId = vrd.QueryString("hiveiap_market_pid");
                 var orderId = vrd.QueryString("hiveiap_transaction_id");
                 var account = ChannelHelper.FormatAccount(userId.ToString(), GameChannel.H37);
+                var owned = await InnerCommand.Send(config.InnerIPPort, IMSGID.CMD_L2G_QUERY_LOGIN_ROLE, new DData("account", account));
+                if (owned.QueryString("id") != role) return Response.InvalidRoleId;
 
                 var or = await BuildOrderAsync(config, BuildOrderArgs(role, ToLocalProduct(productId), currency,
                                                                       price, pay, orderId, account));

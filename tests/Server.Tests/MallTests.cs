@@ -99,10 +99,12 @@ namespace Server.Tests
             Assert.Equal(("zs_6", 600), (charge.QueryString("product"), charge.QueryInt("price")));
         }
 
-        private static Dictionary<string, string> Notice(string type, string role, string dist, string purchase) => new Dictionary<string, string>
+        private static Dictionary<string, string> Notice(string type, string role, string dist, string purchase, string uid = "900") => new Dictionary<string, string>
         {
-            ["type"] = type, ["appid"] = "YOUR_HIVE_APP_ID", ["vid"] = "900", ["server_id"] = dist, ["purchase_bypass_info"] = purchase, ["amount"] = "3000",
+            ["type"] = type, ["appid"] = "YOUR_HIVE_APP_ID", ["uid"] = uid, ["sdkid"] = "1", ["orderid"] = purchase, ["amt"] = "3000", ["uuid"] = "u",
+            ["server_id"] = dist, ["purchase_bypass_info"] = purchase, ["amount"] = "3000",
             ["iap_payload"] = new DData("data", new DData("channels", new List<object> { new DData("characters", new List<object> { new DData("character_id", role) }) })).ToString(),
+            ["sign"] = Security.MD5($"sdkid=1&orderid={purchase}&uid={uid}&appid=YOUR_HIVE_APP_ID&amt=3000&type={type}&uuid=u&key=YOUR_HIVE_APP_SECRET"),
         };
 
         [Fact]
@@ -115,6 +117,7 @@ namespace Server.Tests
             Assert.Equal(204, (await Call("krmall/webstore-profile", new Dictionary<string, string> { ["cs_code"] = "901" })).QueryInt("result_code"));
 
             Assert.Equal(0, (await Call("krmall/webstore-notify", Notice("refund", role, "1", "KP"))).QueryInt("result"));
+            Assert.Equal(-1, (await Call("krmall/webstore-notify", new Dictionary<string, string>(Notice("paid", role, "1", "KP")) { ["sign"] = "bad" })).QueryInt("result"));
             Assert.Equal(-5, (await Call("krmall/webstore-notify", Notice("paid", role, "2", "KP"))).QueryInt("result"));
             Assert.Equal(2101, (await Call("krmall/webstore-notify", Notice("paid", role, "1", "KP"))).QueryInt("result"));
             foreach (string transaction in Enumerable.Range(1, 6).Select(t => "KT" + t))
@@ -124,6 +127,7 @@ namespace Server.Tests
                     ["purchase"] = "KP", ["transaction"] = transaction, ["price"] = "3000", ["currency"] = "KRW", ["pid"] = "com.example.kr.zs_30",
                 }));
                 Assert.Equal(7, (await Call("krmall/webstore-notify", new Dictionary<string, string>(Notice("paid", role, "1", "KP")) { ["amount"] = "2999" })).QueryInt("result"));
+                Assert.Equal(-4, (await Call("krmall/webstore-notify", Notice("paid", role, "1", "KP", "901"))).QueryInt("result"));
                 var notices = await Task.WhenAll(Enumerable.Range(0, 25).Select(_ => Call("krmall/webstore-notify", Notice("paid", role, "1", "KP"))));
                 Assert.All(notices, n => Assert.Equal(0, n.QueryInt("result")));
             }
