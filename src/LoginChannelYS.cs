@@ -52,6 +52,10 @@ namespace ETHotfix
             {
                 return $"{d.Query(AppParam.PARAM_ERROR_MSG)}({d.Query(AppParam.PARAM_ERROR_CODE)})";
             }
+            if (d.QueryData(AppParam.PARAM_DATA)?.QueryString(AppParam.PARAM_USER_ID) != args.QueryString(AppParam.PARAM_USER_ID))
+            {
+                return "Server_Login_CheckFailed";
+            }
 
             var user = args.QueryData("_user");
             args.Set("_user", user);

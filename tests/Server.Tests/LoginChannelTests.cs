@@ -26,9 +26,9 @@ namespace Server.Tests
             string json = $"{{\"channel\":{channel},\"dist\":1," + args.Replace('\'', '"')[1..];
             Assert.Equal(refused, ErrType.GetErrorDesc(await Call(4010, json.Replace("TOKEN", "wrong"))));
             Assert.Equal(refused, ErrType.GetErrorDesc(await Call(4010, json.Replace("TOKEN", ""))));
-            if (channel == (int)GameChannel.Hive)
+            if (channel == (int)GameChannel.Hive || channel == (int)GameChannel.YS)
             {
-                Assert.Equal(refused, ErrType.GetErrorDesc(await Call(4010, json.Replace("TOKEN", token).Replace("{\"channel\":4,\"dist\":1,\"userId\":\"c4\"", "{\"channel\":4,\"dist\":1,\"userId\":\"other\""))));
+                Assert.Equal("Server_Login_CheckFailed", ErrType.GetErrorDesc(await Call(4010, json.Replace("TOKEN", token).Replace($"\"dist\":1,\"userId\":\"{user}\"", "\"dist\":1,\"userId\":\"other\""))));
             }
 
             string account = ChannelHelper.FormatAccount(user, (GameChannel)channel);
