@@ -189,7 +189,13 @@ namespace ETHotfix
             // gameorderid  用户创建订单时定义的唯一订单号
             // orderid      游盟服务器返回订单号
             string orderId = args.QueryString("orderid", null);
-            await UpdateBill(order, orderId, order.PayMode, order.Currency, order.Price, 1, null);
+            int demand = args.QueryInt("amount", 0);
+            if (demand != order.GetPrice())
+            {
+                Trace("Bill {0} bad charge price({1}=>{2})", order.BillNo, order.GetPrice(), demand);
+                return RESULT(7);
+            }
+            await UpdateBill(order, orderId, order.PayMode, order.Currency, demand, 1, null);
             return RESULT(0);
         }
 
