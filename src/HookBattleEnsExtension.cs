@@ -170,6 +170,9 @@ namespace ETHotfix
                         self.Team = self.Domain.Player.GetTeamDb(TeamType.BattleTeam);
                         await self.ProcessTowerBattle(TeamType.BattleTeam, scale, isForceFinish);
                         break;
+                    case BattleType.RaceTower:
+                        await self.ProcessRaceTowerBattle(TeamType.Defence3V3, scale, isForceFinish);
+                        break;
                     default:
                         Log.Error($"该战斗类型不支持挂机战斗，请检查：{self.Type}");
                         return await  ResponseUtil.SuccessTask();

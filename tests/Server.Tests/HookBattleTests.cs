@@ -84,6 +84,18 @@ namespace Server.Tests
         }
 
         [Fact]
+        public async Task RaceTowerHookIsSettled()
+        {
+            var player = await NewPlayer(null);
+            player.Role.Teams[TeamType.Defence3V3] = new DData("Power", 1000);
+            await Act(player, role => role.HookBattles.TryGet((int)BattleType.RaceTower).StartHookBattle(BattleState.None, 30001, TeamType.Defence3V3, new DData(), new DData("seed", 30L)));
+            var ens = player.Role.HookBattles.Get((int)BattleType.RaceTower);
+            await Until(() => ens.IsFinish);
+            Assert.Equal(1, player.Role.GetRecord(RoleRecordType.RaceTowerRecord, 3));
+            Assert.False(player.CheckBattleHook(BattleType.RaceTower));
+        }
+
+        [Fact]
         public async Task AFailedQueryResetsTheEntry()
         {
             var player = await NewPlayer(null);
