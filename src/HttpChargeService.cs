@@ -16,6 +16,7 @@ namespace ETHotfix
     {
         private const string PRITETO_FAILED = @"{""code"":""1"",""msg"":""failed""}";
         private const string PRITETO_TRANSPARENT = "transparentParams";
+        private static readonly XmlSerializer QuicksdkSerializer = new XmlSerializer(typeof(QuicksdkMessage), new XmlRootAttribute("quicksdk_message"));
 
         [Get("fake"), Post("fake")]
         public ETTask<string> RelayFake(HttpListenerRequest request, CpuProfiler profiler)
@@ -96,7 +97,7 @@ namespace ETHotfix
             }
 
             // 解析XML为对象
-            XmlSerializer serializer = new XmlSerializer(typeof(QuicksdkMessage), new XmlRootAttribute("quicksdk_message"));
+            XmlSerializer serializer = QuicksdkSerializer;
             QuicksdkMessage quicksdkMessage;
             try
             {

@@ -124,7 +124,7 @@ namespace Server.Tests
                 var f = new Dictionary<string, string> { ["amount"] = price.ToString(), ["gameid"] = "g", ["gameorderid"] = bill, ["orderid"] = "YM1", ["uid"] = "u", ["extrasParams"] = o.QueryString("extend") };
                 f["sign"] = signed ? Md5($"amount={price}&gameid=g&gameorderid={bill}&orderid=YM1&uid=u" + "YOUMENG_PAY_KEY") : "bad";
                 return PostForm("ym", f);
-            }, "success", "error", "error", null);
+            }, "success", "error", "error", "error");
         }
 
         [Theory]
@@ -158,13 +158,18 @@ namespace Server.Tests
         {
             Assert.Equal("<a>1</a>", HttpChargeService.DecodeNtData(EncodeNtData("<a>1</a>", "KEY"), "KEY"));
             var (role, order) = await BuildOrder("qqquick", "zs_6", "CNY", 600);
-            await RunCallbacks(order, role, (o, bill, price, signed) =>
+            Callback quick = (o, bill, price, signed) =>
             {
                 string xml = $"<quicksdk_message><message><is_test>0</is_test><channel>1</channel><channel_uid>u</channel_uid><game_order>{bill}</game_order><order_no>QQ1</order_no><pay_time>t</pay_time><amount>{price}</amount><status>0</status><extras_params>{o.QueryString("extend")}</extras_params></message></quicksdk_message>";
                 string nt = EncodeNtData(xml, "YOUR_QUICKSDK_CALLBACK_KEY");
                 var f = new Dictionary<string, string> { ["nt_data"] = nt, ["sign"] = "s", ["md5Sign"] = signed ? Md5(nt + "s" + "YOUR_QUICKSDK_MD5_KEY") : "bad" };
                 return PostForm("qqquick", f);
-            }, "SUCCESS", "FAILED", "FAILED", "FAILED");
+            };
+            await RunCallbacks(order, role, quick, "SUCCESS", "FAILED", "FAILED", "FAILED");
+            int Generated() => AppDomain.CurrentDomain.GetAssemblies().Count(a => a.IsDynamic && a.GetName().Name == "Microsoft.GeneratedCode");
+            int generated = Generated();
+            Assert.Equal("SUCCESS", await quick(order, order.QueryString("billNo"), 600, true));
+            Assert.Equal(generated, Generated());
         }
 
         [Fact]
