@@ -61,7 +61,7 @@ namespace ETHotfix
             param.Set("userId", userId);
             param.Set("channelId", channelId);
 
-            var result = await HttpX.PostFormAsync(APP_URL_CHECKUSERINFO, param.ToHttpParam());
+            var result = await HttpX.PostFormAsync(APP_URL_CHECKREALUSER, param.ToHttpParam());
             if (string.IsNullOrEmpty(result) || result.Trim() != "1")
             {
                 Log.Info($"{userId}&{appId}&{channelId} {nameof(CheckLogin)}: {result}");
