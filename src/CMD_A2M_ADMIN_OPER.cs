@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class CMD_A2M_ADMIN_OPER : AInnerCommand
     {
-        public override ushort MsgID => 1006;
+        public override ushort MsgID => IMSGID.CMD_A2M_ADMIN_OPER;
         public override ETTask<DData> Handle(DData args)
         {
             // Only cmd and the nested args reach the web admin; all other keys are dropped.

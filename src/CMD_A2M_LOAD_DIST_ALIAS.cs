@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class CMD_A2M_LOAD_DIST_ALIAS : AInnerCommand
     {
-        public override ushort MsgID => 1010;
+        public override ushort MsgID => IMSGID.CMD_A2M_LOAD_DIST_ALIAS;
         public override ETTask<DData> Handle(DData args)
         {
             // Reload of dist aliases; args are passed to the service unchanged.

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Jump to the god region; handling of matching ids lives in the system.
 		/// </summary>
-		public override ushort MsgID => 9329;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_TO_GUARD;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class CMD_CS2G_ZONECUP_VOTE : AInnerZoneRoleCommand
     {
-        public override ushort MsgID => 9216;
+        public override ushort MsgID => IMSGID.CMD_CS2G_ZONECUP_VOTE;
         /// <summary>
         /// The base class supplies role and me alongside args, and all three pass through.
         /// </summary>

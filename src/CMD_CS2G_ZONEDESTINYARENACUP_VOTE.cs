@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_CS2G_ZONEDESTINYARENACUP_VOTE : AInnerZoneRoleCommand
     {
-        public override ushort MsgID => 17210;
+        public override ushort MsgID => IMSGID.CMD_CS2G_ZONEDESTINYARENACUP_VOTE;
 
         /// <summary>
         /// Role and me are handed in by the zone-role base class alongside args.

@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_CS2G_ZONELEGIONCUP_VOTE : AInnerZoneRoleCommand
     {
-        public override ushort MsgID => 13706;
+        public override ushort MsgID => IMSGID.CMD_CS2G_ZONELEGIONCUP_VOTE;
 
         /// <summary>
         /// Role and me are supplied by the zone-role base class along with args.

@@ -6,7 +6,7 @@ namespace ETHotfix
 	/// <summary>获取色子战玩家信息</summary>
 	public class CMD_CS2G_ZONE_DICEMAP_MATCH_DATA : AInnerCommand
 	{
-		public override ushort MsgID => 16001;
+		public override ushort MsgID => IMSGID.CMD_CS2G_ZONE_DICEMAP_MATCH_DATA;
 
         public override async ETTask<DData> Handle(DData args)
         {

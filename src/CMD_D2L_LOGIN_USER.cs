@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class CMD_D2L_LOGIN_USER : AInnerCommand
     {
-        public override ushort MsgID => 4015;
+        public override ushort MsgID => IMSGID.CMD_D2L_LOGIN_USER;
         public override ETTask<DData> Handle(DData args)
         {
             // The login request is forwarded whole; the reply comes entirely from the login

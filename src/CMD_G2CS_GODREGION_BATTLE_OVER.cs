@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Speed-up, purchases and count resets all route through this single ID.
 		/// </summary>
-		public override ushort MsgID => 9235;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_BATTLE_OVER;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// The god-region system checks the challenge count before returning battle data.
 		/// </summary>
-		public override ushort MsgID => 9233;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_CHECK_BATTLE;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Returns every god-region id except the main page, as the system builds them.
 		/// </summary>
-		public override ushort MsgID => 9232;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_GET_ALL;
 
 		public override ETTask<DData> Handle(DData args)
         {

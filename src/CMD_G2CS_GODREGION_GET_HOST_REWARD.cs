@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Claims the personal ranking reward that 9249 only displays.
 		/// </summary>
-		public override ushort MsgID => 9250;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_GET_HOST_REWARD;
 
 		public override ETTask<DData> Handle(DData args)
         {

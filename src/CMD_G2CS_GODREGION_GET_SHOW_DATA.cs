@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Reward display data for the god region, served from the hub singleton.
 		/// </summary>
-		public override ushort MsgID => 9247;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_GET_SHOW_DATA;
 
 		public override ETTask<DData> Handle(DData args)
         {

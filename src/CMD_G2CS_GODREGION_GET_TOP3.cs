@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Appearance and appointment time come from the zone god-region singleton.
 		/// </summary>
-		public override ushort MsgID => 9231;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_GET_TOP3;
 
 		public override ETTask<DData> Handle(DData args)
         {

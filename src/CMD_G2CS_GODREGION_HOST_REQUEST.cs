@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Lists the pending applications held by the zone god-region component.
 		/// </summary>
-		public override ushort MsgID => 9240;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_HOST_REQUEST;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Returns a single leader's request details from the god-region singleton.
 		/// </summary>
-		public override ushort MsgID => 9245;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_HOST_REQUEST_SETING;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Completing a blessing task returns the blessing treasure from the god-region system.
 		/// </summary>
-		public override ushort MsgID => 9246;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_OVER_BLESSING;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// A leader's grey-experience request goes to the region owner through the hub.
 		/// </summary>
-		public override ushort MsgID => 9241;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_REQUEST_GRAYER;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Accepts a grey-experience request; refusal uses 9243 and refuse-all uses 9244.
 		/// </summary>
-		public override ushort MsgID => 9242;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_REQUEST_GRAYER_ARGEE;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Refuse-all for the application list; routes to the system method of the same name.
 		/// </summary>
-		public override ushort MsgID => 9244;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_REQUEST_GRAYER_ARGEE_REFUES_ALL;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Withdraws a pending grey-experience request through the god-region system.
 		/// </summary>
-		public override ushort MsgID => 9248;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_REQUEST_GRAYER_CANCEL;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Refuses one request; the whole list is refused through 9244 instead.
 		/// </summary>
-		public override ushort MsgID => 9243;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_REQUEST_GRAYER_REFUES;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Shows the personal ranking reward; claiming it goes through 9250.
 		/// </summary>
-		public override ushort MsgID => 9249;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_SHOW_HOST_REWARD;
 
 		public override ETTask<DData> Handle(DData args)
         {

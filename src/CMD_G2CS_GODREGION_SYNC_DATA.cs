@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// The home server pushes its own god-region data to the hub here.
 		/// </summary>
-		public override ushort MsgID => 9236;
+		public override ushort MsgID => IMSGID.CMD_G2CS_GODREGION_SYNC_DATA;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -8,7 +8,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_TACTICAL_TRIAL_INFO : AInnerCommand
     {
-        public override ushort MsgID => 17301;
+        public override ushort MsgID => IMSGID.CMD_G2CS_TACTICAL_TRIAL_INFO;
         public override async ETTask<DData> Handle(DData args)
         {
             DData d = await ZoneThemeTacticalTrialSystem.CMD_G2CS_TACTICAL_TRIAL_INFO(SingleComponent<ZoneThemeComponent>.Instance, args);

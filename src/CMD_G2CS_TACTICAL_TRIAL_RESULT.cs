@@ -8,7 +8,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_TACTICAL_TRIAL_RESULT : AInnerCommand
     {
-        public override ushort MsgID => 17308;
+        public override ushort MsgID => IMSGID.CMD_G2CS_TACTICAL_TRIAL_RESULT;
         public override async ETTask<DData> Handle(DData args)
         {
             DData d = await ZoneThemeTacticalTrialSystem.CMD_G2CS_TACTICAL_TRIAL_RESULT(SingleComponent<ZoneThemeComponent>.Instance, args);

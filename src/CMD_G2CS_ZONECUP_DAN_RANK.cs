@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_ZONECUP_DAN_RANK : AInnerCommand
     {
-        public override ushort MsgID => 9222;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONECUP_DAN_RANK;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneCupComponentSystem.CMD_G2CS_ZONECUP_DAN_RANK(SingleComponent<ZoneCupComponent>.Instance, args);

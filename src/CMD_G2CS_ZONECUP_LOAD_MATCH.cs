@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_ZONECUP_LOAD_MATCH : AInnerCommand
     {
-        public override ushort MsgID => 9218;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONECUP_LOAD_MATCH;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneCupComponentSystem.CMD_G2CS_ZONECUP_LOAD_MATCH(SingleComponent<ZoneCupComponent>.Instance, args);

@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_ZONECUP_MY_MATCH : AInnerCommand
     {
-        public override ushort MsgID => 9219;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONECUP_MY_MATCH;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneCupComponentSystem.CMD_G2CS_ZONECUP_MY_MATCH(SingleComponent<ZoneCupComponent>.Instance, args);

@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_ZONECUP_UPDATE_TEAM : AInnerCommand
     {
-        public override ushort MsgID => 9220;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONECUP_UPDATE_TEAM;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneCupComponentSystem.CMD_G2CS_ZONECUP_UPDATE_TEAM(SingleComponent<ZoneCupComponent>.Instance, args);

@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_ZONECUP_VOTE : AInnerCommand
     {
-        public override ushort MsgID => 9213;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONECUP_VOTE;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneCupComponentSystem.CMD_G2CS_ZONECUP_VOTE(SingleComponent<ZoneCupComponent>.Instance, args);

@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_ZONECUP_VOTE_LIST : AInnerCommand
     {
-        public override ushort MsgID => 9214;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONECUP_VOTE_LIST;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneCupComponentSystem.CMD_G2CS_ZONECUP_VOTE_LIST(SingleComponent<ZoneCupComponent>.Instance, args);

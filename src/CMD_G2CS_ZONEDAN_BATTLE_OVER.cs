@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class CMD_G2CS_ZONEDAN_BATTLE_OVER : AInnerCommand
     {
-        public override ushort MsgID => 9204;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONEDAN_BATTLE_OVER;
         public override ETTask<DData> Handle(DData args)
         {
             // Battle over expects a reply, unlike the one-way removal at 9203.

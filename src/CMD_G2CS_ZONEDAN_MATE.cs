@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class CMD_G2CS_ZONEDAN_MATE : AInnerCommand
     {
-        public override ushort MsgID => 9202;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONEDAN_MATE;
         public override ETTask<DData> Handle(DData args)
         {
             // Mate request; 9201 through 9204 all use the zone dan component.

@@ -4,7 +4,7 @@ namespace ETHotfix
 {
 	/// <summary>联盟跨服杯获取分组信息</summary>
 	public class CMD_G2CS_ZONELEGIONCUP_LOAD_GROUPS : AInnerCommand {
-		public override ushort MsgID => 13707;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONELEGIONCUP_LOAD_GROUPS;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -4,7 +4,7 @@ namespace ETHotfix
 {
 	/// <summary>联盟跨服杯获取盘口信息</summary>
 	public class CMD_G2CS_ZONELEGIONCUP_LOAD_MATCH : AInnerCommand {
-		public override ushort MsgID => 13708;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONELEGIONCUP_LOAD_MATCH;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -4,7 +4,7 @@ namespace ETHotfix
 {
 	/// <summary>联盟跨服竞猜</summary>
 	public class CMD_G2CS_ZONELEGIONCUP_VOTE : AInnerCommand {
-		public override ushort MsgID => 13703;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONELEGIONCUP_VOTE;
 
 		public override ETTask<DData> Handle(DData args)
         {

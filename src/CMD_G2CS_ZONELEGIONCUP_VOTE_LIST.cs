@@ -4,7 +4,7 @@ namespace ETHotfix
 {
 	/// <summary>联盟跨服获取竞猜列表</summary>
 	public class CMD_G2CS_ZONELEGIONCUP_VOTE_LIST : AInnerCommand {
-		public override ushort MsgID => 13704;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONELEGIONCUP_VOTE_LIST;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -4,7 +4,7 @@ namespace ETHotfix
 {
 	/// <summary>联盟跨服获取竞猜场次</summary>
 	public class CMD_G2CS_ZONELEGIONCUP_VOTE_MATCH : AInnerCommand {
-		public override ushort MsgID => 13705;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONELEGIONCUP_VOTE_MATCH;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// The season ranking is served by the arena system rather than the cup system.
 		/// </summary>
-		public override ushort MsgID => 17222;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_BALANCE_TOP;
 
 		public override ETTask<DData> Handle(DData args)
         {

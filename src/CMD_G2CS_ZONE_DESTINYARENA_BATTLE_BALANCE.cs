@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Settlement logic lives wholly in the arena system; this class only routes by ID.
 		/// </summary>
-		public override ushort MsgID => 17204;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_BATTLE_BALANCE;
 
 		public override ETTask<DData> Handle(DData args)
         {

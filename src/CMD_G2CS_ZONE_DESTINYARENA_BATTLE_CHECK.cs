@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Challenge request; args go to the arena system without any local checks.
 		/// </summary>
-		public override ushort MsgID => 17203;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_BATTLE_CHECK;
 
 		public override ETTask<DData> Handle(DData args)
         {

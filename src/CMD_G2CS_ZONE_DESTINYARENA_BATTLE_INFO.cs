@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Looks up a single battle report; args pass unchanged to the arena system.
 		/// </summary>
-		public override ushort MsgID => 17202;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_BATTLE_INFO;
 
 		public override ETTask<DData> Handle(DData args)
         {

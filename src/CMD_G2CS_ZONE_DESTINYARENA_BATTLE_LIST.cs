@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// The battle list lives in the arena component, not the cup component.
 		/// </summary>
-		public override ushort MsgID => 17201;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_BATTLE_LIST;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// MsgID 17211 must match the sender's constant; the hub singleton does all the work.
 		/// </summary>
-		public override ushort MsgID => 17211;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_CUP_LOAD_GROUPS;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Passes args unchanged to the shared cup component; this class adds no checks.
 		/// </summary>
-		public override ushort MsgID => 17212;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_CUP_LOAD_MATCH;
 
 		public override ETTask<DData> Handle(DData args)
         {

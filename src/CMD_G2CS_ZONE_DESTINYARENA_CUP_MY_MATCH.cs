@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Returns whatever the cup system builds; MsgID 17213 must stay unique among handlers.
 		/// </summary>
-		public override ushort MsgID => 17213;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_CUP_MY_MATCH;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Rank uses ID 17216, which must agree with the sender's constant for this request.
 		/// </summary>
-		public override ushort MsgID => 17216;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_CUP_RANK;
 
 		public override ETTask<DData> Handle(DData args)
         {

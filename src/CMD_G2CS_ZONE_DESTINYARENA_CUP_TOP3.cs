@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Cup champions are read from the arena system, not ZoneDestinyArenaCupComponentSystem.
 		/// </summary>
-		public override ushort MsgID => 17220;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_CUP_TOP3;
 
 		public override ETTask<DData> Handle(DData args)
         {

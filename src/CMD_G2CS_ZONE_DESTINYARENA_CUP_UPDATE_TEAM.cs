@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Team updates pass straight through; any validation lives in the cup system.
 		/// </summary>
-		public override ushort MsgID => 17214;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_CUP_UPDATE_TEAM;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class CMD_G2CS_ZONE_DESTINYARENA_CUP_VOTE_MATCH : AInnerCommand
     {
-        public override ushort MsgID => 17209;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_CUP_VOTE_MATCH;
         public override ETTask<DData> Handle(DData args)
         {
             // Vote match mirroring 9215; args are forwarded untouched to the service.

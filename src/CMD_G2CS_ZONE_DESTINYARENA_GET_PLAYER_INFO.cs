@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Player info comes from the arena singleton that all arena handlers share.
 		/// </summary>
-		public override ushort MsgID => 17221;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_GET_PLAYER_INFO;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Arena rank, kept apart from the cup rank handled under 17216.
 		/// </summary>
-		public override ushort MsgID => 17218;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_RANK;
 
 		public override ETTask<DData> Handle(DData args)
         {

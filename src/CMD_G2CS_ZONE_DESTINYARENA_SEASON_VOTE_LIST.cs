@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// The season vote list also resolves through the arena component, not a vote component.
 		/// </summary>
-		public override ushort MsgID => 17219;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_SEASON_VOTE_LIST;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Sweep uses the same arena singleton as battles, so both see one state.
 		/// </summary>
-		public override ushort MsgID => 17217;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DESTINYARENA_SWEEP;
 
 		public override ETTask<DData> Handle(DData args)
         {

@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Returns the match info built by the hub's dice-map match system.
 		/// </summary>
-		public override ushort MsgID => 16003;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DICEMAP_GET_MATCH;
 
 		public override ETTask<DData> Handle(DData args)
         {

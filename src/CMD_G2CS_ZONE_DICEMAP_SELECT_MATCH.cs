@@ -7,7 +7,7 @@ namespace ETHotfix
 		/// <summary>
 		/// Selection goes through the same singleton that serves 16003 match lookups.
 		/// </summary>
-		public override ushort MsgID => 16004;
+		public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_DICEMAP_SELECT_MATCH;
 
 		public override ETTask<DData> Handle(DData args)
         {

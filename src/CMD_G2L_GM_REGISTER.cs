@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class CMD_G2L_GM_REGISTER : AInnerCommand
     {
-        public override ushort MsgID => 4002;
+        public override ushort MsgID => IMSGID.CMD_G2L_GM_REGISTER;
         public override ETTask<DData> Handle(DData args) {
             // An absent account or guid arrives as null and an absent dist as 0; nothing is
             // checked here.

@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class CMD_G2L_TRANSFER_ROLE : AInnerCommand
     {
-        public override ushort MsgID => 4014;
+        public override ushort MsgID => IMSGID.CMD_G2L_TRANSFER_ROLE;
         public override ETTask<DData> Handle(DData args)
         {
             // account names the current owner and target the receiver; absent keys reach the

@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class CMD_G2L_UNBIND_ROLE : AInnerCommand
     {
-        public override ushort MsgID => 4012;
+        public override ushort MsgID => IMSGID.CMD_G2L_UNBIND_ROLE;
         public override ETTask<DData> Handle(DData args) {
             // An absent account or role becomes null and an absent dist becomes 0; no checks
             // happen here.

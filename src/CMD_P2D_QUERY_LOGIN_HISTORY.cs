@@ -11,7 +11,7 @@ namespace ETHotfix
         /// <summary>
         /// Served on the game server but routed to the dist server component.
         /// </summary>
-        public override ushort MsgID => 3001;
+        public override ushort MsgID => IMSGID.CMD_P2D_QUERY_LOGIN_HISTORY;
         public override ETTask<DData> Handle(DData args)
         {
             return DistServerComponentSystem.CMD_P2D_QUERY_LOGIN_HISTORY(

@@ -5,7 +5,7 @@ namespace ETHotfix
 {
     public class CMD_P2M_EMAIL_HIVE : AInnerCommand
     {
-        public override ushort MsgID => 3006;
+        public override ushort MsgID => IMSGID.CMD_P2M_EMAIL_HIVE;
         public override async ETTask<DData> Handle(DData args)
         {
             // Audited as SendMailRoleAttach; unlike 3005, nothing is deleted here when it fails.

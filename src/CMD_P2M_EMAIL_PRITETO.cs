@@ -5,7 +5,7 @@ namespace ETHotfix
 {
     public class CMD_P2M_EMAIL_PRITETO : AInnerCommand
     {
-        public override ushort MsgID => 3005;
+        public override ushort MsgID => IMSGID.CMD_P2M_EMAIL_PRITETO;
         public override async ETTask<DData> Handle(DData args)
         {
             DData result = await WebAdminSystem.Audit(SingleComponent<WebAdminComponent>.Instance, "SendMailRoleConfig", args);

@@ -9,7 +9,7 @@ namespace ETHotfix
         /// Messages return no DData, so the sender gets no result back; 9020 shares the 90xx range
         /// with the rank commands.
         /// </summary>
-        public override ushort MsgID => 9020;
+        public override ushort MsgID => IMSGID.MSG_G2CS_UPDATE_PVP_POWER;
         protected override ETTask Process(DData args)
         {
             return ZoneFigureComponentSystem.MSG_G2CS_UPDATE_PVP_POWER(
@@ -19,7 +19,7 @@ namespace ETHotfix
 
     public class MSG_G2CS_WORLD_LOAD_DATA : AInnerMessage
     {
-        public override ushort MsgID => 9021;
+        public override ushort MsgID => IMSGID.MSG_G2CS_WORLD_LOAD_DATA;
         protected override ETTask Process(DData args)
         {
             return ZoneWorldSystem.MSG_G2CS_WORLD_LOAD_DATA(

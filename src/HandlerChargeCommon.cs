@@ -8,7 +8,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_C2G_NOTIFY_CHARGED : AInnerCommand
     {
-        public override ushort MsgID => 7005;
+        public override ushort MsgID => IMSGID.CMD_C2G_NOTIFY_CHARGED;
         public override ETTask<DData> Handle(DData args)
         {
             return ChargeComponentSystem.CMD_C2G_NOTIFY_CHARGED(
@@ -18,7 +18,7 @@ namespace ETHotfix
 
     public class CMD_C2G_REQUEST_REWARD : AInnerCommand
     {
-        public override ushort MsgID => 7017;
+        public override ushort MsgID => IMSGID.CMD_C2G_REQUEST_REWARD;
         public override ETTask<DData> Handle(DData args)
         {
             return ChargeComponentSystem.CMD_C2G_REQUEST_REWARD(

@@ -7,7 +7,7 @@ namespace ETHotfix
         /// <summary>
         /// Check-charge and build-order (3004) are separate round trips to the charge component.
         /// </summary>
-        public override ushort MsgID => 3003;
+        public override ushort MsgID => IMSGID.CMD_P2G_EMALL_CHECK_CHARGE;
         public override ETTask<DData> Handle(DData args)
         {
             return ChargeComponentSystem.CMD_P2G_EMALL_CHECK_CHARGE(
@@ -17,7 +17,7 @@ namespace ETHotfix
 
     public class CMD_P2G_EMALL_BUILD_ORDER : AInnerCommand
     {
-        public override ushort MsgID => 3004;
+        public override ushort MsgID => IMSGID.CMD_P2G_EMALL_BUILD_ORDER;
         public override ETTask<DData> Handle(DData args)
         {
             return ChargeComponentSystem.CMD_P2G_EMALL_BUILD_ORDER(
@@ -32,7 +32,7 @@ namespace ETHotfix
         /// Refund callbacks go to the same charge component instance as payments, so refunds and
         /// charges are handled together.
         /// </summary>
-        public override ushort MsgID => 3007;
+        public override ushort MsgID => IMSGID.CMD_P2G_STORE_REFUND;
         public override ETTask<DData> Handle(DData args)
         {
             return ChargeComponentSystem.CMD_P2G_STORE_REFUND(

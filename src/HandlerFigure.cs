@@ -9,7 +9,7 @@ namespace ETHotfix
         /// <summary>
         /// Both figure commands go to the same FigureComponent singleton.
         /// </summary>
-        public override ushort MsgID => 10003;
+        public override ushort MsgID => IMSGID.CMD_AS2G_LOAD_FIGURES;
         public override ETTask<DData> Handle(DData args)
         {
             return FigureComponentSystem.CMD_AS2G_LOAD_FIGURES(
@@ -24,7 +24,7 @@ namespace ETHotfix
         /// Refresh pushes the newest figure data on its own ID, 10028, apart from the load on
         /// 10003.
         /// </summary>
-        public override ushort MsgID => 10028;
+        public override ushort MsgID => IMSGID.CMD_AS2G_REFRESH_LATEST_FIGURES;
         public override ETTask<DData> Handle(DData args)
         {
             return FigureComponentSystem.CMD_AS2G_REFRESH_LATEST_FIGURES(

@@ -9,7 +9,7 @@ namespace ETHotfix
         /// <summary>
         /// Role creation and dist login reply to the account server with the service's DData.
         /// </summary>
-        public override ushort MsgID => 7001;
+        public override ushort MsgID => IMSGID.CMD_L2G_CREATE_ROLE;
         public override ETTask<DData> Handle(DData args)
         {
             return LoginComponentSystem.CMD_L2G_CREATE_ROLE(SingleComponent<LoginComponent>.Instance, args);
@@ -19,7 +19,7 @@ namespace ETHotfix
     //GameSession登录
     public class CMD_L2G_LOGIN_DIST : AInnerCommand
     {
-        public override ushort MsgID => 7002;
+        public override ushort MsgID => IMSGID.CMD_L2G_LOGIN_DIST;
         public override ETTask<DData> Handle(DData args)
         {
             return LoginComponentSystem.CMD_L2G_LOGIN_DIST(SingleComponent<LoginComponent>.Instance, args);
@@ -32,7 +32,7 @@ namespace ETHotfix
         /// Role info (4008) and login role (4011) are separate queries; 3008 on the platform side
         /// reuses the 4011 one.
         /// </summary>
-        public override ushort MsgID => 4008;
+        public override ushort MsgID => IMSGID.CMD_L2G_QUERY_ROLE_INFO;
         public override ETTask<DData> Handle(DData args)
         {
             return LoginComponentSystem.CMD_L2G_QUERY_ROLE_INFO(SingleComponent<LoginComponent>.Instance, args);
@@ -41,7 +41,7 @@ namespace ETHotfix
 
     public class CMD_L2G_QUERY_LOGIN_ROLE : AInnerCommand
     {
-        public override ushort MsgID => 4011;
+        public override ushort MsgID => IMSGID.CMD_L2G_QUERY_LOGIN_ROLE;
         public override ETTask<DData> Handle(DData args)
         {
             return LoginComponentSystem.CMD_L2G_QUERY_LOGIN_ROLE(
@@ -56,7 +56,7 @@ namespace ETHotfix
         /// The replace-login notice returns no DData, so the sender gets no confirmation of the
         /// outcome.
         /// </summary>
-        public override ushort MsgID => 7003;
+        public override ushort MsgID => IMSGID.MSG_A2G_REPLACE_LOGIN;
 
         protected override ETTask Process(DData args)
         {
@@ -68,7 +68,7 @@ namespace ETHotfix
     // 防沉迷-踢下线消息
     public class MSG_A2G_ADDICTION_KICKOUT : AInnerMessage
     {
-        public override ushort MsgID => 7004;
+        public override ushort MsgID => IMSGID.MSG_A2G_ADDICTION_KICKOUT;
 
         protected override ETTask Process(DData args)
         {
@@ -84,7 +84,7 @@ namespace ETHotfix
         /// Account blocking goes to the login component, while the chat bans below go to the chat
         /// component.
         /// </summary>
-        public override ushort MsgID => 7006;
+        public override ushort MsgID => IMSGID.MSG_L2G_BLOCK_USER;
 
         protected override ETTask Process(DData args)
         {
@@ -95,7 +95,7 @@ namespace ETHotfix
 
     public class MSG_L2G_BAN_CHAT : AInnerMessage
     {
-        public override ushort MsgID => 7007;
+        public override ushort MsgID => IMSGID.MSG_L2G_BAN_CHAT;
         protected override ETTask Process(DData args)
         {
             return ChatComponentSystem.MSG_L2G_BAN_CHAT(
@@ -108,7 +108,7 @@ namespace ETHotfix
         /// <summary>
         /// Unban has its own ID apart from ban (7007); each needs its own sender call.
         /// </summary>
-        public override ushort MsgID => 7008;
+        public override ushort MsgID => IMSGID.MSG_L2G_UNBAN_CHAT;
         protected override ETTask Process(DData args)
         {
             return ChatComponentSystem.MSG_L2G_UNBAN_CHAT(

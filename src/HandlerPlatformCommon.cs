@@ -8,7 +8,7 @@ namespace ETHotfix
         /// <summary>
         /// Uses the same service method as 4011, so both IDs return the same reply shape.
         /// </summary>
-        public override ushort MsgID => 3008;
+        public override ushort MsgID => IMSGID.CMD_P2G_QUERY_ROLE_INFO;
         public override ETTask<DData> Handle(DData args)
         {
             return LoginComponentSystem.CMD_L2G_QUERY_LOGIN_ROLE(
@@ -18,7 +18,7 @@ namespace ETHotfix
 
     public class CMD_P2G_QUERY_ONLINE : AInnerCommand
     {
-        public override ushort MsgID => 3009;
+        public override ushort MsgID => IMSGID.CMD_P2G_QUERY_ONLINE;
         public override ETTask<DData> Handle(DData args)
         {
             // False when OpenTime is 0 or still in the future.

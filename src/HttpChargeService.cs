@@ -254,7 +254,7 @@ namespace ETHotfix
             try
             {
                 DData data = new DData("store", type, "data", args);
-                DData result = await InnerCommand.Send(address, 5003, data);
+                DData result = await InnerCommand.Send(address, IMSGID.CMD_P2C_NOTIFY_CHARGED, data);
                 if (ErrType.IsSuccess(result))
                 {
                     return result.QueryString("result");

@@ -10,7 +10,7 @@ namespace ETHotfix
         /// with messages in other handler files (9015, 9017, 9020, 9021, 9027), so check those
         /// before picking a new number.
         /// </summary>
-        public override ushort MsgID => 9004;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_INSERT;
         /// <summary>
         /// The singleton is read on every call rather than cached, so each handler uses whichever
         /// instance is current.
@@ -29,7 +29,7 @@ namespace ETHotfix
         /// Old batch layout. Keep 9018 mapped to this entry while any sender still posts that
         /// format; the new layout arrives on 9019.
         /// </summary>
-        public override ushort MsgID => 9018;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_INSERT_BATCH;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_INSERT_BATCH(
@@ -40,7 +40,7 @@ namespace ETHotfix
     //上传数据 批量 批量上报格式有变化，原接口因兼容问题使用9019消息
     public class CMD_G2CS_RANK_INSERT_BATCH2 : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9019;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_INSERT_BATCH2;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_INSERT_BATCH2(
@@ -55,7 +55,7 @@ namespace ETHotfix
         /// Increment has its own ID apart from insert (9004), so the sender picks add-to or set by
         /// the ID it sends.
         /// </summary>
-        public override ushort MsgID => 9016;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_INCREMENT;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_INCREMENT(
@@ -66,7 +66,7 @@ namespace ETHotfix
     // 数据移除
     public class CMD_G2CS_RANK_DELETE : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9005;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_DELETE;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_DELETE(
@@ -80,7 +80,7 @@ namespace ETHotfix
         /// <summary>
         /// Drop works on the role dimension and is routed apart from the single delete on 9005.
         /// </summary>
-        public override ushort MsgID => 9006;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_DROP;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_DROP(
@@ -90,7 +90,7 @@ namespace ETHotfix
 
     public class CMD_G2CS_RANK_COUNT : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9007;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_COUNT;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_COUNT(
@@ -105,7 +105,7 @@ namespace ETHotfix
         /// A full rebuild goes through the same component singleton that serves the inserts and
         /// queries.
         /// </summary>
-        public override ushort MsgID => 9023;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_TRUNCATE;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_TRUNCATE(
@@ -119,7 +119,7 @@ namespace ETHotfix
         /// <summary>
         /// Raw insert pairs with the raw get on 9025.
         /// </summary>
-        public override ushort MsgID => 9024;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_INSERT_RAW;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_INSERT_RAW(
@@ -130,7 +130,7 @@ namespace ETHotfix
     // 查询原样排行榜数据
     public class CMD_G2CS_RANK_GET_RAW : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9025;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_GET_RAW;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_GET_RAW(
@@ -141,7 +141,7 @@ namespace ETHotfix
     // 查询排行榜数据
     public class CMD_G2CS_RANK_QUERY : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9008;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_QUERY;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_QUERY(
@@ -152,7 +152,7 @@ namespace ETHotfix
     // 查询排行榜数据
     public class CMD_G2CS_RANK_QUERY_INDEX : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9009;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_QUERY_INDEX;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_QUERY_INDEX(
@@ -163,7 +163,7 @@ namespace ETHotfix
     // 查询排行榜数据
     public class CMD_G2CS_RANK_QUERY_RANGE : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9010;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_QUERY_RANGE;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_QUERY_RANGE(
@@ -174,7 +174,7 @@ namespace ETHotfix
     // 查询排行榜数据，根据分数
     public class CMD_G2CS_RANK_QUERY_RANGE_BY_SCORE : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9011;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_QUERY_RANGE_BY_SCORE;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_QUERY_RANGE_BY_SCORE(
@@ -187,7 +187,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_RANK_QUERY_AROUND : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9026;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_QUERY_AROUND;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_QUERY_AROUND(
@@ -198,7 +198,7 @@ namespace ETHotfix
     // 查询排行榜top数据
     public class CMD_G2CS_RANK_QUERY_TOP : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9012;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_QUERY_TOP;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_QUERY_TOP(
@@ -208,7 +208,7 @@ namespace ETHotfix
 
     public class CMD_G2CS_RANK_QUERY_BOARD : ETModel.AInnerCommand
     {
-        public override ushort MsgID => 9013;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_QUERY_BOARD;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_QUERY_BOARD(
@@ -222,7 +222,7 @@ namespace ETHotfix
         /// <summary>
         /// Top-1 lookups are batched into one request and one reply.
         /// </summary>
-        public override ushort MsgID => 9014;
+        public override ushort MsgID => IMSGID.CMD_G2CS_RANK_QUERY_TOP1_BATCH;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneRankComponentSystem.CMD_G2CS_RANK_QUERY_TOP1_BATCH(

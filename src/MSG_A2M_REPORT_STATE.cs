@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class MSG_A2M_REPORT_STATE : AInnerMessage
     {
-        public override ushort MsgID => 1001;
+        public override ushort MsgID => IMSGID.MSG_A2M_REPORT_STATE;
         protected override ETTask Process(DData args)
         {
             // State report without reply, handled by the manager server service.

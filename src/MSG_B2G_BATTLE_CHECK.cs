@@ -6,7 +6,7 @@ namespace ETHotfix
     // 跨服战斗服检阅
     public class MSG_B2G_BATTLE_CHECK : AInnerCommand
     {
-        public override ushort MsgID => 7009;
+        public override ushort MsgID => IMSGID.MSG_B2G_BATTLE_CHECK;
 
         public override ETTask<DData> Handle(DData args)
         {

@@ -8,7 +8,7 @@ namespace ETHotfix
 	/// </summary>
 	public class MSG_CS2G_GODREGION_REFRESH_HOST : AInnerMessage
 	{
-		public override ushort MsgID => 9251;
+		public override ushort MsgID => IMSGID.MSG_CS2G_GODREGION_REFRESH_HOST;
 
 		protected override async ETTask Process(DData args)
 		{

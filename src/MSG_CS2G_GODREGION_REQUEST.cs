@@ -8,7 +8,7 @@ namespace ETHotfix
 	/// </summary>
 	public class MSG_CS2G_GODREGION_REQUEST : AInnerMessage
 	{
-		public override ushort MsgID => 9252;
+		public override ushort MsgID => IMSGID.MSG_CS2G_GODREGION_REQUEST;
 
 		protected override async ETTask Process(DData args)
 		{

@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class MSG_CS2G_ZONECUP_RESET : AInnerMessage
     {
-        public override ushort MsgID => 9221;
+        public override ushort MsgID => IMSGID.MSG_CS2G_ZONECUP_RESET;
         protected override ETTask Process(DData args)
         {
             return CupMatchSystem.MSG_CS2G_ZONECUP_RESET(SingleComponent<CupMatchComponent>.Instance, args);

@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class MSG_CS2G_ZONECUP_SYNC_REMOTE : AInnerMessage
     {
-        public override ushort MsgID => 9212;
+        public override ushort MsgID => IMSGID.MSG_CS2G_ZONECUP_SYNC_REMOTE;
         protected override ETTask Process(DData args)
         {
             return CupMatchSystem.MSG_CS2G_ZONECUP_SYNC_REMOTE(SingleComponent<CupMatchComponent>.Instance, args);

@@ -10,7 +10,7 @@ namespace ETHotfix
 		/// <summary>
 		/// One-way decrement after a battle, so counts stay current for anyone viewing.
 		/// </summary>
-		public override ushort MsgID => 9234;
+		public override ushort MsgID => IMSGID.MSG_G2CS_GODREGION_REMOVE_BATTLE;
 
 		protected override ETTask Process(DData args)
 		{

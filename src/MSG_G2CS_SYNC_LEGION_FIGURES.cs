@@ -9,7 +9,7 @@ namespace ETHotfix
         /// <summary>
         /// No reply goes back; the legion component refreshes guild member data on its own.
         /// </summary>
-        public override ushort MsgID => 9015;
+        public override ushort MsgID => IMSGID.MSG_G2CS_SYNC_LEGION_FIGURES;
         protected override ETTask Process(DData args)
         {
             return ZoneLegionComponentSystem.MSG_G2CS_SYNC_LEGION_FIGURES(

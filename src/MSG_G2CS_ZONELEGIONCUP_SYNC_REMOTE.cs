@@ -4,7 +4,7 @@ namespace ETHotfix
 {
 	/// <summary>跨服联盟杯数据同步</summary>
 	public class MSG_G2CS_ZONELEGIONCUP_SYNC_REMOTE : AInnerMessage {
-		public override ushort MsgID => 13701;
+		public override ushort MsgID => IMSGID.MSG_G2CS_ZONELEGIONCUP_SYNC_REMOTE;
 
 		protected override ETTask Process(DData args)
         {

@@ -10,7 +10,7 @@ namespace ETHotfix
 		/// <summary>
 		/// The battle-end message is one-way, so the sender gets no reply payload.
 		/// </summary>
-		public override ushort MsgID => 16005;
+		public override ushort MsgID => IMSGID.MSG_G2CS_ZONE_DICEMAP_FINISH_MATCH;
 
 		protected override ETTask Process(DData args)
 		{

@@ -10,7 +10,7 @@ namespace ETHotfix
 		/// <summary>
 		/// One-way update message; Process returns no data to the sender.
 		/// </summary>
-		public override ushort MsgID => 16002;
+		public override ushort MsgID => IMSGID.MSG_G2CS_ZONE_DICEMAP_UPDATE_PLAYER;
 
 		protected override ETTask Process(DData args)
 		{

@@ -7,7 +7,7 @@ namespace ETHotfix
     /// </summary>
     public class MSG_G2L_REPORT_STATE : AInnerMessage
     {
-        public override ushort MsgID => 4001;
+        public override ushort MsgID => IMSGID.MSG_G2L_REPORT_STATE;
         protected override ETTask Process(DData args)
         {
             return LoginServerComponentSystem.MSG_G2L_REPORT_STATE(SingleComponent<LoginServerComponent>.Instance, args);

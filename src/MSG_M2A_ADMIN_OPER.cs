@@ -5,7 +5,7 @@ namespace ETHotfix
 {
     public class MSG_M2A_ADMIN_OPER : AInnerMessage
     {
-        public override ushort MsgID => 1007;
+        public override ushort MsgID => IMSGID.MSG_M2A_ADMIN_OPER;
         protected override async ETTask Process(DData args)
         {
             // The admin result is awaited and then discarded, so nothing goes back to the sender.

@@ -399,7 +399,7 @@ namespace ETHotfix
             Log.Event("开始同步CMD_A2M_LOAD_WORD_FILTER指令");
             while (true)
             {
-                DData result = await InnerCommand.Send(AppType.AdminManager, 1009, DData.Empty);
+                DData result = await InnerCommand.Send(AppType.AdminManager, IMSGID.CMD_A2M_LOAD_WORD_FILTER, DData.Empty);
                 if (ErrType.IsSuccess(result))
                 {
                     foreach (var e in result)

@@ -9,7 +9,7 @@ namespace ETHotfix
         /// <summary>
         /// Settlement is sent as a message, so the sender gets no result back from the balance.
         /// </summary>
-        public override ushort MsgID => 9017;
+        public override ushort MsgID => IMSGID.MSG_G2CS_THEME_RANK_BALANCE;
         protected override ETTask Process(DData args)
         {
             return ZoneThemeComponentSystem.MSG_G2CS_THEME_RANK_BALANCE(
@@ -24,7 +24,7 @@ namespace ETHotfix
         /// Rally match IDs run 12001–12005, and all of them go to the same theme component
         /// instance.
         /// </summary>
-        public override ushort MsgID => 12001;
+        public override ushort MsgID => IMSGID.CMD_G2CS_THEME_RALLYMATCH_ROLES;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneThemeComponentSystem.CMD_G2CS_THEME_RALLYMATCH_ROLES(
@@ -35,7 +35,7 @@ namespace ETHotfix
     //逐鹿中原--生成获胜玩家
     public class CMD_G2CS_THEME_RALLYMATCH_ROLE : AInnerCommand
     {
-        public override ushort MsgID => 12002;
+        public override ushort MsgID => IMSGID.CMD_G2CS_THEME_RALLYMATCH_ROLE;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneThemeComponentSystem.CMD_G2CS_THEME_RALLYMATCH_ROLE(
@@ -46,7 +46,7 @@ namespace ETHotfix
     //逐鹿中原--替换成机器人
     public class CMD_G2CS_THEME_RALLYMATCH_REPLACE : AInnerCommand
     {
-        public override ushort MsgID => 12003;
+        public override ushort MsgID => IMSGID.CMD_G2CS_THEME_RALLYMATCH_REPLACE;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneThemeComponentSystem.CMD_G2CS_THEME_RALLYMATCH_REPLACE(
@@ -57,7 +57,7 @@ namespace ETHotfix
     //逐鹿中原--查询排名
     public class CMD_G2CS_THEME_RALLYMATCH_RANK : AInnerCommand
     {
-        public override ushort MsgID => 12004;
+        public override ushort MsgID => IMSGID.CMD_G2CS_THEME_RALLYMATCH_RANK;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneThemeComponentSystem.CMD_G2CS_THEME_RALLYMATCH_RANK(
@@ -68,7 +68,7 @@ namespace ETHotfix
     //逐鹿中原--修改策略模型
     public class CMD_G2CS_THEME_RALLYMATCH_MODEL : AInnerCommand
     {
-        public override ushort MsgID => 12005;
+        public override ushort MsgID => IMSGID.CMD_G2CS_THEME_RALLYMATCH_MODEL;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneThemeComponentSystem.CMD_G2CS_THEME_RALLYMATCH_MODEL(
@@ -83,7 +83,7 @@ namespace ETHotfix
         /// Despite the MSG_ prefix this is a command: it derives from AInnerCommand, and the sender
         /// gets a DData reply.
         /// </summary>
-        public override ushort MsgID => 12010;
+        public override ushort MsgID => IMSGID.MSG_G2CS_THEME_BOSS_SYNC_REMOTE;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneThemeComponentSystem.MSG_G2CS_THEME_BOSS_SYNC_REMOTE(
@@ -97,7 +97,7 @@ namespace ETHotfix
         /// <summary>
         /// Damage sync replies with the service's result, unlike a message, which returns none.
         /// </summary>
-        public override ushort MsgID => 12011;
+        public override ushort MsgID => IMSGID.CMD_G2CS_THEME_BOSS_SYNC_DAMAGE;
         /// <summary>
         /// Awaiting and then returning gives the same DData as returning the service task directly.
         /// </summary>
@@ -115,7 +115,7 @@ namespace ETHotfix
         /// <summary>
         /// 9027 falls in the rank commands' 90xx range, not in the 12xxx theme range.
         /// </summary>
-        public override ushort MsgID => 9027;
+        public override ushort MsgID => IMSGID.MSG_G2CS_SYNC_OPEN_TIME;
         /// <summary>
         /// Marked async but awaits nothing, so SyncDistTime runs fully before the returned task
         /// completes.
@@ -136,7 +136,7 @@ namespace ETHotfix
         /// Void clash IDs 12020–12022 cover score sync, rank query and score query on one
         /// component.
         /// </summary>
-        public override ushort MsgID => 12020;
+        public override ushort MsgID => IMSGID.CMD_G2CS_THEME_VOIDCLASH_SCORE;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneThemeComponentSystem.CMD_G2CS_THEME_VOIDCLASH_SCORE(
@@ -147,7 +147,7 @@ namespace ETHotfix
     //虚空战/机甲战--排行查询
     public class CMD_G2CS_THEME_VOIDCLASH_QUERY_RANK : AInnerCommand
     {
-        public override ushort MsgID => 12021;
+        public override ushort MsgID => IMSGID.CMD_G2CS_THEME_VOIDCLASH_QUERY_RANK;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneThemeComponentSystem.CMD_G2CS_THEME_VOIDCLASH_QUERY_RANK(
@@ -158,7 +158,7 @@ namespace ETHotfix
     //虚空战/机甲战--积分查询
     public class CMD_G2CS_THEME_VOIDCLASH_QUERY_SCORE : AInnerCommand
     {
-        public override ushort MsgID => 12022;
+        public override ushort MsgID => IMSGID.CMD_G2CS_THEME_VOIDCLASH_QUERY_SCORE;
         public override ETTask<DData> Handle(DData args)
         {
             return ZoneThemeComponentSystem.CMD_G2CS_THEME_VOIDCLASH_QUERY_SCORE(
@@ -171,7 +171,7 @@ namespace ETHotfix
         /// <summary>
         /// Lucky code IDs 12040–12042 are served by the theme component as well.
         /// </summary>
-        public override ushort MsgID => 12040;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_LUCKY_CODE_EXCHANGE;
         public override async ETTask<DData> Handle(DData args)
         {
             var result = await ZoneThemeComponentSystem.CMD_G2CS_ZONE_LUCKY_CODE_EXCHANGE(
@@ -182,7 +182,7 @@ namespace ETHotfix
 
     public class CMD_G2CS_ZONE_LUCKY_CODE_DISPLAY : AInnerCommand
     {
-        public override ushort MsgID => 12041;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_LUCKY_CODE_DISPLAY;
         public override async ETTask<DData> Handle(DData args)
         {
             var result = await ZoneThemeComponentSystem.CMD_G2CS_ZONE_LUCKY_CODE_DISPLAY(
@@ -193,7 +193,7 @@ namespace ETHotfix
 
     public class CMD_G2CS_ZONE_LUCKY_CODE_BOARD : AInnerCommand
     {
-        public override ushort MsgID => 12042;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ZONE_LUCKY_CODE_BOARD;
         public override async ETTask<DData> Handle(DData args)
         {
             var result = await ZoneThemeComponentSystem.CMD_G2CS_ZONE_LUCKY_CODE_BOARD(

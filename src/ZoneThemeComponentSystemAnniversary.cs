@@ -9,7 +9,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_ANNIVERSARY_GAME_JOIN : AInnerCommand
     {
-        public override ushort MsgID => 12030;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ANNIVERSARY_GAME_JOIN;
         public override async ETTask<DData> Handle(DData args)
         {
             var result = await ZoneThemeComponentSystemAnniversary.CMD_G2CS_ANNIVERSARY_GAME_JOIN(
@@ -23,7 +23,7 @@ namespace ETHotfix
     /// </summary>
     public class CMD_G2CS_ANNIVERSARY_GAME_SCORE : AInnerCommand
     {
-        public override ushort MsgID => 12031;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ANNIVERSARY_GAME_SCORE;
         public override async ETTask<DData> Handle(DData args)
         {
             var result = await ZoneThemeComponentSystemAnniversary.CMD_G2CS_ANNIVERSARY_GAME_SCORE(
@@ -34,7 +34,7 @@ namespace ETHotfix
 
     public class CMD_G2CS_ANNIVERSARY_GAME_CAMPS : AInnerCommand
     {
-        public override ushort MsgID => 12032;
+        public override ushort MsgID => IMSGID.CMD_G2CS_ANNIVERSARY_GAME_CAMPS;
         public override async ETTask<DData> Handle(DData args)
         {
             var result = await ZoneThemeComponentSystemAnniversary.CMD_G2CS_ANNIVERSARY_GAME_CAMPS(
@@ -49,7 +49,7 @@ namespace ETHotfix
     /// </summary>
     public class MSG_G2CS_ANNIVERSARY_GAME_CAMP_BALANCE : AInnerMessage
     {
-        public override ushort MsgID => 12033;
+        public override ushort MsgID => IMSGID.MSG_G2CS_ANNIVERSARY_GAME_CAMP_BALANCE;
         protected override ETTask Process(DData args)
         {
             return ZoneThemeComponentSystemAnniversary.MSG_G2CS_ANNIVERSARY_GAME_CAMP_BALANCE(
@@ -59,7 +59,7 @@ namespace ETHotfix
 
     public class MSG_G2CS_ANNIVERSARY_CAKE_DIVIDEND_BALANCE : AInnerMessage
     {
-        public override ushort MsgID => 12034;
+        public override ushort MsgID => IMSGID.MSG_G2CS_ANNIVERSARY_CAKE_DIVIDEND_BALANCE;
         protected override ETTask Process(DData args)
         {
             return ZoneThemeComponentSystemAnniversary.MSG_G2CS_ANNIVERSARY_CAKE_DIVIDEND_BALANCE(
