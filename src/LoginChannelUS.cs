@@ -11,7 +11,7 @@ namespace ETHotfix
 {
     public class LoginChannelUS : ILoginChannel
     {
-        public override string Channel => ChannelHelper.Foramt(GameChannel.US);
+        public override string Channel => ChannelHelper.Format(GameChannel.US);
 
         public override ETTask<DData> Login(DData args)
         {
@@ -67,7 +67,7 @@ namespace ETHotfix
         private static async Task<DData> VerifyToken(HttpClient publisher, string packageId, string token)
         {
             string body = JsonSerializer.Serialize(new { token });
-            JsonElement? result = await PriteToServerApi.PostAsync(publisher, packageId, "/server/cp/service/token/check", body);
+            JsonElement? result = await PriteToServerApi.PostAsync(publisher, packageId, PriteToServerApi.TokenCheckPath, body);
             if (result == null)
             {
                 return null;
