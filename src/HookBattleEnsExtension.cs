@@ -1,15 +1,6 @@
 using System;
-using System.Threading.Tasks;
 using System.Collections.Generic;
-using System.Security.Cryptography;
-using System.Web;
 using ETModel;
-using MongoDB.Bson;
-using MongoDB.Driver;
-using NLog;
-using ServiceStack;
-using ServiceStack.Redis;
-using ServiceStack.Redis.Generic;
 
 namespace ETHotfix
 {

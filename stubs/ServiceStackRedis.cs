@@ -58,8 +58,3 @@ namespace ServiceStack.Redis
         }
     }
 }
-
-// Present so that the namespace the hook battle code imports exists.
-namespace ServiceStack.Redis.Generic
-{
-}
