@@ -45,7 +45,7 @@ namespace ETHotfix
             await SaveRole(role);
             if (player.User != null)
             {
-                ILoginChannel.Get(ChannelHelper.Foramt(player.User.ChannelType))?.ReportCharge(player, args.QueryInt("price"));
+                ILoginChannel.Get(ChannelHelper.Format(player.User.ChannelType))?.ReportCharge(player, args.QueryInt("price"));
             }
             return new DData("bill", bill, "repeat", false);
         }

@@ -10,7 +10,7 @@ namespace ETHotfix
     [HttpHandler(AppType.Manager, "/jpmall/")]
     public class HttpJPMallService : HttpEmallService
     {
-        protected override string Channel => ChannelHelper.Foramt(GameChannel.App);
+        protected override string Channel => ChannelHelper.Format(GameChannel.App);
         protected override string Store => "jp";
 
         protected override string GetSecret(int appId = 0) {

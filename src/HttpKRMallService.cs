@@ -11,7 +11,7 @@ namespace ETHotfix
     [HttpHandler(AppType.Manager, "/krmall/")]
     public class HttpKRMallService : HttpEmallService
     {
-        protected override string Channel => ChannelHelper.Foramt(GameChannel.H37);
+        protected override string Channel => ChannelHelper.Format(GameChannel.H37);
         protected override string Store => "hive_web";
 
         protected string AppId => "YOUR_HIVE_APP_ID";

@@ -10,7 +10,7 @@ namespace ETHotfix
     [HttpHandler(AppType.Manager, "/webpay/")]
     public class HttpQQMallService : HttpEmallService
     {
-        protected override string Channel => ChannelHelper.Foramt(GameChannel.QQ);
+        protected override string Channel => ChannelHelper.Format(GameChannel.QQ);
         protected override string Store => "qqsy";
 
         protected readonly string DefaultSecret = "YOUR_QQ_DEFAULT_SECRET";

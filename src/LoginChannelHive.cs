@@ -6,7 +6,7 @@ namespace ETHotfix
     public class LoginChannelHive : ILoginChannel
     {
         public static bool VerifyTimestamp = false;
-        public override string Channel => ChannelHelper.Foramt(GameChannel.Hive);
+        public override string Channel => ChannelHelper.Format(GameChannel.Hive);
         public override async ETTask<string> CheckLogin(string account, int distId, DData args)
         {
             {

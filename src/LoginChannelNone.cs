@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class LoginChannelNone : ILoginChannel
     {
-        public override string Channel => ChannelHelper.Foramt(GameChannel.None);
+        public override string Channel => ChannelHelper.Format(GameChannel.None);
         public override async ETTask<string> CheckLogin(string account, int distId, DData args)
         {
             DData user = args.QueryData("_user");

@@ -5,7 +5,7 @@ namespace ETHotfix
     public class LoginChannelQian : ILoginChannel
     {
         public static bool VerifyTimestamp = false;
-        public override string Channel => ChannelHelper.Foramt(GameChannel.QianAndroid);
+        public override string Channel => ChannelHelper.Format(GameChannel.QianAndroid);
         protected virtual string IOS_APP_ID => "1417";
         public override async ETTask<string> CheckLogin(string account, int distId, DData args)
         {

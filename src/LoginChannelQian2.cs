@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class LoginChannelQian2 : LoginChannelQian
     {
-        public override string Channel => ChannelHelper.Foramt(GameChannel.Qian);
+        public override string Channel => ChannelHelper.Format(GameChannel.Qian);
         protected override string IOS_APP_ID => "1470";
     }
 }

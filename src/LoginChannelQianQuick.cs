@@ -4,7 +4,7 @@ namespace ETHotfix
 {
     public class LoginChannelQianQuick : ILoginChannel
     {
-        public override string Channel => ChannelHelper.Foramt(GameChannel.QianQuick);
+        public override string Channel => ChannelHelper.Format(GameChannel.QianQuick);
         public override async ETTask<string> CheckLogin(string account, int distId, DData args)
         {
             var token = args.QueryString("token");

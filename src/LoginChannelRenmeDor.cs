@@ -8,7 +8,7 @@ namespace ETHotfix
     /// </summary>
     public class LoginChannelRenmeDor : ILoginChannel
     {
-        public override string Channel => ChannelHelper.Foramt(GameChannel.RenmeDor);
+        public override string Channel => ChannelHelper.Format(GameChannel.RenmeDor);
 
         protected readonly string APP_URL_CHECKUSERINFO = $"https://api-hk.redkylin.info/users/v1.0/tokens";
 

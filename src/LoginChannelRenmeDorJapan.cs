@@ -8,7 +8,7 @@ namespace ETHotfix
     /// </summary>
     public class LoginChannelRenmeDorJapan : ILoginChannel
     {
-        public override string Channel => ChannelHelper.Foramt(GameChannel.RenmeDorJapan);
+        public override string Channel => ChannelHelper.Format(GameChannel.RenmeDorJapan);
 
         protected readonly string APP_URL_CHECKUSERINFO = $"http://api-jp.redkylin.info/users/v1.0/tokens";
 

@@ -17,7 +17,7 @@ namespace ETHotfix
 
         private const string API_VERIFY_URL = "https://zapi.3jwan.com/player/player/check";
 
-        public override string Channel => ChannelHelper.Foramt(GameChannel.WelsaRix);
+        public override string Channel => ChannelHelper.Format(GameChannel.WelsaRix);
 
         public override async ETTask<string> CheckLogin(string account, int distId, DData args)
         {

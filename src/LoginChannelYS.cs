@@ -5,7 +5,7 @@ namespace ETHotfix
 {
     public class LoginChannelYS : ILoginChannel
     {
-        public override string Channel => ChannelHelper.Foramt(GameChannel.YS);
+        public override string Channel => ChannelHelper.Format(GameChannel.YS);
 
         protected readonly string URL_LOGIN = $"https://prod-api.sdkplatform.com/mix-sdk-api/pass/user/validToken";
 

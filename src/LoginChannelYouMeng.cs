@@ -8,7 +8,7 @@ namespace ETHotfix
     /// </summary> 
     public class LoginChannelYouMeng : ILoginChannel
     {
-        public override string Channel => ChannelHelper.Foramt(GameChannel.YouMeng);
+        public override string Channel => ChannelHelper.Format(GameChannel.YouMeng);
 
         public const string LOGIN_URL = "https://game.youqia.com/prod-api/user/validateLogon";
 

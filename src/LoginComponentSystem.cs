@@ -107,7 +107,7 @@ namespace ETHotfix
             ChannelOf(session.Player)?.ReportLogout(session.Player);
         }
 
-        private static ILoginChannel ChannelOf(Player player) => ILoginChannel.Get(ChannelHelper.Foramt(player.User.ChannelType));
+        private static ILoginChannel ChannelOf(Player player) => ILoginChannel.Get(ChannelHelper.Format(player.User.ChannelType));
 
         private static DData RoleInfo(Role role) => new DData("id", role.Guid, "name", role.Name, "level", role.Level, "dist", role.Dist);
 

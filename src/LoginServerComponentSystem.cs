@@ -26,7 +26,7 @@ namespace ETHotfix
         public static async ETTask<DData> CMD_D2L_QUERY_ROLES(this LoginServerComponent self, DData args)
         {
             var gameChannel = (GameChannel)args.QueryInt("channel");
-            var channel = ILoginChannel.Get(ChannelHelper.Foramt(gameChannel));
+            var channel = ILoginChannel.Get(ChannelHelper.Format(gameChannel));
             string userId = args.QueryString(AppParam.PARAM_USER_ID);
             if (channel == null || string.IsNullOrEmpty(userId))
             {
