@@ -88,23 +88,22 @@ namespace ETHotfix
             }
 
             // 解码nt_data
-            string tramp = args.QueryString("nt_data");
-            tramp = DecodeNtData(tramp, "YOUR_QUICKSDK_CALLBACK_KEY");
-            if (string.IsNullOrEmpty(tramp))
+            string xml = args.QueryString("nt_data");
+            xml = DecodeNtData(xml, "YOUR_QUICKSDK_CALLBACK_KEY");
+            if (string.IsNullOrEmpty(xml))
             {
                 Tracer.Store.Trace("qqquick", "Decoded nt_data is null or empty.");
                 return "FAILED";
             }
 
             // 解析XML为对象
-            XmlSerializer serializer = QuicksdkSerializer;
             QuicksdkMessage quicksdkMessage;
             try
             {
-                using (StringReader reader = new StringReader(tramp))
+                using (StringReader reader = new StringReader(xml))
                 using (XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
                 {
-                    quicksdkMessage = serializer.Deserialize(xmlReader) as QuicksdkMessage;
+                    quicksdkMessage = QuicksdkSerializer.Deserialize(xmlReader) as QuicksdkMessage;
                 }
             }
             catch (Exception ex)
@@ -130,8 +129,7 @@ namespace ETHotfix
             }
 
             // 后续的逻辑处理
-            string result = await Relay("qqquick", args, "extras_params", "FAILED", profiler);
-            return result;
+            return await Relay("qqquick", args, "extras_params", "FAILED", profiler);
         }
 
         [Get("zk"), Post("zk")]

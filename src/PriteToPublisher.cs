@@ -55,9 +55,7 @@ namespace ETHotfix
                 SingleComponent<ManagerServerComponent>.Instance,
                 v => dists.Add((v.OpenTime, v.Disable)));
 
-            (long, long) info = ComputePackageInfo(dists, DateMgr.Game.Now);
-            long onlineDays = info.Item1;
-            long serverCount = info.Item2;
+            (long onlineDays, long serverCount) = ComputePackageInfo(dists, DateMgr.Game.Now);
 
             if (serverCount == 0)
             {
