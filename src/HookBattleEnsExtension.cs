@@ -227,8 +227,8 @@ namespace ETHotfix
                 return;
             }
 
-            var temp = self.Domain.Player.GetBattleHookResult(battleType);
-            if (temp != null)
+            var battleResult = self.Domain.Player.GetBattleHookResult(battleType);
+            if (battleResult != null)
             {
                 // Index, seed and level are captured now because the action runs later in the
                 // player's actor. DoNormalBattle and DoTowerBattle compare them with the entry as
@@ -241,16 +241,16 @@ namespace ETHotfix
                     case BattleType.Normal:
                         // Normal and Tower return here. Their handlers remove the busy mark and
                         // finish the entry themselves once their checks pass.
-                        SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, r => DoNormalBattle(r, index, temp, seed, level), nameof(ContinueCacheHookBattle));
+                        SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, r => DoNormalBattle(r, index, battleResult, seed, level), nameof(ContinueCacheHookBattle));
                         return;
                     case BattleType.Tower:
-                        SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, r => DoTowerBattle(r, index, temp, seed, level), nameof(ContinueCacheHookBattle));
+                        SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, r => DoTowerBattle(r, index, battleResult, seed, level), nameof(ContinueCacheHookBattle));
                         return;
                     case BattleType.RaceTower:
                         // Race tower levels pack race and stage as race * 10000 + stage. For
                         // example, 30025 is race 3, stage 25.
                         var race = self.Level / 10000;
-                        SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, r => DoRaceTowerBattle(r, index, temp, race), nameof(ContinueCacheHookBattle));
+                        SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, r => DoRaceTowerBattle(r, index, battleResult, race), nameof(ContinueCacheHookBattle));
                         break;
                 }
 
@@ -283,8 +283,8 @@ namespace ETHotfix
         {
             var seed = self.OtherData?.QueryLong("seed", 0) ?? 0;
             var level = self.Level;
-            var temp = await CheckAndWaitBattle(self, teamType, scale, isForceFinish);
-            if (temp == null)
+            var battleResult = await CheckAndWaitBattle(self, teamType, scale, isForceFinish);
+            if (battleResult == null)
                 return;
 
             // A cleared entry has BeginTime 0, and the result is then dropped.
@@ -292,7 +292,7 @@ namespace ETHotfix
                 return;
 
             var index = self.Index;
-            SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, async role => await DoNormalBattle(role, index, temp, seed, level), nameof(ProcessNormalBattle));
+            SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, async role => await DoNormalBattle(role, index, battleResult, seed, level), nameof(ProcessNormalBattle));
         }
 
         //爬塔
@@ -300,30 +300,30 @@ namespace ETHotfix
         {
             var seed = self.OtherData?.QueryLong("seed", 0) ?? 0;
             var level = self.Level;
-            var temp = await CheckAndWaitBattle(self, teamType, scale, isForceFinish);
-            if (temp == null)
+            var battleResult = await CheckAndWaitBattle(self, teamType, scale, isForceFinish);
+            if (battleResult == null)
                 return;
 
             if (self.BeginTime <= 0)
                 return;
 
             var index = self.Index;
-            SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, async role => await DoTowerBattle(role, index, temp, seed, level), nameof(ProcessTowerBattle));
+            SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, async role => await DoTowerBattle(role, index, battleResult, seed, level), nameof(ProcessTowerBattle));
         }
 
         //种族塔
         private static async ETTask ProcessRaceTowerBattle(this HookBattleEns self, TeamType teamType, float scale, bool isForceFinish = false)
         {
             var race = self.Level / 10000;
-            var temp = await CheckAndWaitBattle(self, teamType, scale, isForceFinish);
-            if (temp == null)
+            var battleResult = await CheckAndWaitBattle(self, teamType, scale, isForceFinish);
+            if (battleResult == null)
                 return;
 
             if (self.BeginTime <= 0)
                 return;
 
             var index = self.Index;
-            SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, async role => await DoRaceTowerBattle(role, index, temp, race), nameof(ProcessRaceTowerBattle));
+            SingleComponent<PlayerComponent>.Instance.SendAction(self.Domain.Guid, async role => await DoRaceTowerBattle(role, index, battleResult, race), nameof(ProcessRaceTowerBattle));
         }
 
         /// <summary>
@@ -337,15 +337,15 @@ namespace ETHotfix
             var level = ens.Level;
             var guarded = IsGuardedHookBattle(battleType);
 
-            var temp = await ens.CheckBattle(battleType, teamType);
-            if (temp == null)
+            var battleResult = await ens.CheckBattle(battleType, teamType);
+            if (battleResult == null)
             {
                 if (guarded)
                 {
                     // A failed query on a guarded type releases the entry so a new hook can start.
                     ResetFailedHookBattle(ens, battleType, seed, level);
                 }
-                return temp;
+                return battleResult;
             }
 
             // Checked on both sides of the delay, because the entry can be restarted with another
@@ -357,7 +357,7 @@ namespace ETHotfix
 
             if (!isForceFinish)
             {
-                var resultDb = temp.QueryData("resultDb");
+                var resultDb = battleResult.QueryData("resultDb");
                 await ProcessBattleDelay(ens, resultDb, scale);
             }
 
@@ -369,7 +369,7 @@ namespace ETHotfix
             //如果该玩家都有强制置位敌对或者战斗中
             if (ens.Flag == (int) HookBattleFlag.WaitForConsumer)
             {
-                ens.Domain.Player.AddBattleHookResult(battleType, temp);
+                ens.Domain.Player.AddBattleHookResult(battleType, battleResult);
                 //tipe:战斗中手动取消挂机
                 if (!ens.OtherData.QueryBoolean("cancel"))
                 {
@@ -379,7 +379,7 @@ namespace ETHotfix
                 return null;
             }
 
-            return temp;
+            return battleResult;
         }
 
         /// <summary>
@@ -403,16 +403,16 @@ namespace ETHotfix
         /// <summary>
         /// 处理普通战斗结果
         /// </summary>
-        private static async ETTask DoNormalBattle(Role role, string index, DData temp, long seed, int level)
+        private static async ETTask DoNormalBattle(Role role, string index, DData battleResult, long seed, int level)
         {
-            var resultDb = temp.QueryData("resultDb");
+            var resultDb = battleResult.QueryData("resultDb");
             var hookBattle = role.HookBattles.Get(index);
             // Drops the result unless the entry is still this task, still Waitting, and the
             // result's log carries the same seed.
             if (!MatchesHookBattle(hookBattle, seed, level)
                 || hookBattle.BeginTime <= 0
                 || hookBattle.Flag != (int)HookBattleFlag.Waitting
-                || temp.QueryData("logDb")?.QueryLong("seed", 0) != seed)
+                || battleResult.QueryData("logDb")?.QueryLong("seed", 0) != seed)
             {
                 return;
             }
@@ -429,7 +429,7 @@ namespace ETHotfix
             var enemyDieNum = resultDb.QueryInt("enemyDieNum");
             var chapter = role.Profile.BattleChapter;
 
-            hookBattle.ProcessBattleRecord("p4", isWin, chapter, role.Profile.BattleLevel, TeamType.BattleTeam, temp);
+            hookBattle.ProcessBattleRecord("p4", isWin, chapter, role.Profile.BattleLevel, TeamType.BattleTeam, battleResult);
             await CMD_BALANCE_GAME.BalanceBattle(role.Player, isWin, chapter, role.Profile.BattleLevel, enemyDieNum);
             // Recomputed after balancing, because BalanceBattle can advance the chapter and stage.
             var totalLv = SingleComponent<LevelHelper>.Instance.GetTotalLevelCount(role.Profile.BattleChapter, role.Profile.BattleLevel, true);
@@ -441,14 +441,14 @@ namespace ETHotfix
         /// <summary>
         /// 处理爬塔战斗结果
         /// </summary>
-        private static async ETTask DoTowerBattle(Role role, string index, DData temp, long seed, int level)
+        private static async ETTask DoTowerBattle(Role role, string index, DData battleResult, long seed, int level)
         {
-            var resultDb = temp.QueryData("resultDb");
+            var resultDb = battleResult.QueryData("resultDb");
             var hookBattle = role.HookBattles.Get(index);
             if (!MatchesHookBattle(hookBattle, seed, level)
                 || hookBattle.BeginTime <= 0
                 || hookBattle.Flag != (int)HookBattleFlag.Waitting
-                || temp.QueryData("logDb")?.QueryLong("seed", 0) != seed)
+                || battleResult.QueryData("logDb")?.QueryLong("seed", 0) != seed)
             {
                 return;
             }
@@ -462,7 +462,7 @@ namespace ETHotfix
             var state = resultDb.QueryEnum<BattleState>("state");
             var isWin = state == BattleState.WinOver;
 
-            hookBattle.ProcessBattleRecord("p2", isWin, 0, role.Profile.TowerLevel, TeamType.BattleTeam, temp);
+            hookBattle.ProcessBattleRecord("p2", isWin, 0, role.Profile.TowerLevel, TeamType.BattleTeam, battleResult);
             await CMD_TOWER_BALANCE_GAME.BalanceBattle(role.Player, isWin, role.Profile.TowerLevel);
             // TowerLevel is read after balancing, so the entry records the level reached.
             hookBattle.ProcessFinishBattle(role.Profile.TowerLevel, isWin, new DData("seed", seed));
@@ -473,15 +473,15 @@ namespace ETHotfix
         /// <summary>
         /// 处理种族塔战斗结果
         /// </summary>
-        private static async ETTask DoRaceTowerBattle(Role role, string index, DData temp, int race)
+        private static async ETTask DoRaceTowerBattle(Role role, string index, DData battleResult, int race)
         {
-            var resultDb = temp.QueryData("resultDb");
+            var resultDb = battleResult.QueryData("resultDb");
             var hookBattle = role.HookBattles.Get(index);
             var state = resultDb.QueryEnum<BattleState>("state");
             var isWin = state == BattleState.WinOver;
 
             var raceLevel = role.GetRecord(RoleRecordType.RaceTowerRecord, race) + 1;
-            hookBattle.ProcessBattleRecord("p3", isWin, race, raceLevel, TeamType.Defence3V3, temp);
+            hookBattle.ProcessBattleRecord("p3", isWin, race, raceLevel, TeamType.Defence3V3, battleResult);
             await role.Player.BalanceRaceTower(isWin, race, raceLevel);
             // Repacks race and stage in the same form the entry's Level uses.
             var total = race * 10000 + raceLevel;
@@ -562,7 +562,7 @@ namespace ETHotfix
         }
 
         //记录战斗记录
-        private static void ProcessBattleRecord(this HookBattleEns self, string recordType, bool isWin, int extValue, int level, TeamType teamType, DData temp)
+        private static void ProcessBattleRecord(this HookBattleEns self, string recordType, bool isWin, int extValue, int level, TeamType teamType, DData battleResult)
         {
             if (self == null)
             {
@@ -576,7 +576,7 @@ namespace ETHotfix
                 return;
             }
 
-            var logDb = temp?.QueryData("logDb");
+            var logDb = battleResult?.QueryData("logDb");
             var team = self.Domain.GetTeam(teamType);
 
             // 负数战力会导致BattleRecord.WeakScore.To(0)崩溃
