@@ -1,6 +1,6 @@
 namespace ETModel
 {
-    /// <summary>The battles that can hang (hook); Trial_Tower and Trial_Tower_All are the trial tower's other names.</summary>
+    /// <summary>The battles that can hang (hook).</summary>
     public enum BattleType
     {
         None = 0,
@@ -9,7 +9,5 @@ namespace ETModel
         RaceTower = 3,
         TrialTowerSingle = 4,
         TrialTowerAll = 5,
-        Trial_Tower = TrialTowerSingle,
-        Trial_Tower_All = TrialTowerAll,
     }
 }

@@ -1,11 +1,11 @@
 namespace ETModel
 {
-    /// <summary>The account server's message ids (IMSGID 2001-2004 under the names the login channels use).</summary>
+    /// <summary>The account server's message ids (IMSGID codes under the names the login channels use).</summary>
     public enum InnerMsgType : ushort
     {
-        LoginOne = 2001,
-        AntiAddictionLogin = 2002,
-        AntiAddictionLogout = 2003,
-        AntiAddictionReportCharge = 2004,
+        LoginOne = ETHotfix.IMSGID.CMD_L2A_VERIFY_LOGIN,
+        AntiAddictionLogin = ETHotfix.IMSGID.MSG_G2A_REPORT_LOGIN,
+        AntiAddictionLogout = ETHotfix.IMSGID.MSG_G2A_REPORT_LOGOUT,
+        AntiAddictionReportCharge = ETHotfix.IMSGID.MSG_G2A_REPORT_CHARGE,
     }
 }
