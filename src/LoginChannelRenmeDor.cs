@@ -30,7 +30,7 @@ namespace ETHotfix
             request.Set("ts", timestamp);
             request.Set(AppParam.PARAM_SIGN, Security.MD5(request.ToHttpParam() + SECRET_KEY));
 
-            var result = await HttpX.PostJosnAsync(APP_URL_CHECKUSERINFO, request);
+            var result = await HttpX.PostJsonAsync(APP_URL_CHECKUSERINFO, request);
             var r = DData.RestoreJson(result);
             if (string.IsNullOrEmpty(result) || !r.TryGetValue(AppParam.PARAM_MSG, out var msg))
             {

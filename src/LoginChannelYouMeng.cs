@@ -22,7 +22,7 @@ namespace ETHotfix
             request.Set("stoken", token);
             request.Set("platform", platform);
             request.Set("sign", Security.MD5($"stoken={token}&platform={platform}&{API_KEY}"));
-            var result = await HttpX.GetAsync(request.BuilHttpUrl(LOGIN_URL));
+            var result = await HttpX.GetAsync(request.BuildHttpUrl(LOGIN_URL));
             if (string.IsNullOrEmpty(result))
             {
                 Log.Error($"{nameof(Login)} fail: platform={platform}\nwith empty result");

@@ -209,7 +209,7 @@ namespace ETModel
         }
 
         /// <summary>The url with this data appended as its URL-encoded query.</summary>
-        public string BuilHttpUrl(string url)
+        public string BuildHttpUrl(string url)
         {
             var query = string.Join("&", this.Select(e => $"{WebUtility.UrlEncode(e.Key)}={WebUtility.UrlEncode(ToText(e.Value))}"));
             return query.Length == 0 ? url : url + (url.Contains('?') ? "&" : "?") + query;

@@ -38,9 +38,6 @@ namespace ETModel
             return Post(url, body.ToString(), "application/json");
         }
 
-        /// <summary>The same as PostJsonAsync, under the name some callers use.</summary>
-        public static ETTask<string> PostJosnAsync(string url, DData body) => PostJsonAsync(url, body);
-
         internal static ETTask<string> Post(string url, string body, string contentType, string authorization = null)
         {
             var request = new HttpRequestMessage(HttpMethod.Post, Resolve(url))

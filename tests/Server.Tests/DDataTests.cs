@@ -55,7 +55,7 @@ namespace Server.Tests
         {
             var d = new DData("b", "x y", "a", 2);
             Assert.Equal("b=x y&a=2", d.ToHttpParam());
-            Assert.Equal("http://h/p?q=1&b=x+y&a=2", d.BuilHttpUrl("http://h/p?q=1"));
+            Assert.Equal("http://h/p?q=1&b=x+y&a=2", d.BuildHttpUrl("http://h/p?q=1"));
             Assert.Throws<System.InvalidOperationException>(() => DData.Empty.Set("k", 1));
             Assert.Empty(DData.Empty);
         }
