@@ -40,7 +40,7 @@ namespace ETHotfix
             public string InvalidDistId => this.Build(-5, "invalid_server_id");
             public string InvalidProductId => this.Build(-6, "invalid_product_id");
             public string InvalidChannelId => this.Build(-7, "invalid_channel_id");
-            public string UnknowError => this.Build(-99, "unknown_error");
+            public string UnknownError => this.Build(-99, "unknown_error");
 
             public bool IsSuccess(DData result) => result != null && result.ContainsKey(this.codeKey) && result.QueryInt(this.codeKey) == this.successCode;
         }
@@ -168,7 +168,7 @@ namespace ETHotfix
                 case nameof(Message.User_Player_Not_Found):
                     return this.Response.InvalidRoleId;
                 default:
-                    return this.Response.UnknowError;
+                    return this.Response.UnknownError;
             }
         }
 
@@ -177,7 +177,7 @@ namespace ETHotfix
         {
             var address = IPEndPoint.Parse(Security.Decrypt64(extend));
             var result = await InnerCommand.Send(address, IMSGID.CMD_P2C_NOTIFY_CHARGED, new DData("store", this.Store, "data", ext));
-            return ErrType.IsSuccess(result) ? result.QueryString("result") : this.Response.UnknowError;
+            return ErrType.IsSuccess(result) ? result.QueryString("result") : this.Response.UnknownError;
         }
     }
 }

@@ -42,7 +42,7 @@ namespace ETHotfix
             }
             catch (Exception e) {
                 Log.Error(e);
-                return Response.UnknowError;
+                return Response.UnknownError;
             }
         }
 
@@ -71,7 +71,7 @@ namespace ETHotfix
             }
             catch (Exception e) {
                 Log.Error(e);
-                return Response.UnknowError;
+                return Response.UnknownError;
             }
         }
 
@@ -100,7 +100,7 @@ namespace ETHotfix
             }
             catch (Exception e) {
                 Log.Error(e);
-                return Response.UnknowError;
+                return Response.UnknownError;
             }
         }
 
@@ -131,7 +131,7 @@ namespace ETHotfix
             }
             catch (Exception e) {
                 Log.Error(e);
-                return Response.UnknowError;
+                return Response.UnknownError;
             }
         }
 

@@ -170,7 +170,7 @@ namespace ETHotfix
                 var vr = await HttpH.PostJsonBearerAsync(verifyUrl, AppSecret, body.ToString());
                 if (string.IsNullOrEmpty(vr)) {
                     Tracer.Store.Trace(Store, $"{nameof(NotifyCharged)} bad verify with empty result");
-                    return Response.UnknowError;
+                    return Response.UnknownError;
                 }
 
                 // {"result":0,"hiveiap_transaction_id":"40368697364625222-1058525002605064569860111","hiveiap_item_status":"PURCHASED","hiveiap_price":0,"hiveiap_currency":"CAD","hiveiap_type":"google","hiveiap_country":"CA","hiveiap_region":"CAN","hiveiap_market_pid":"<market_pid>","test_mode":true}
@@ -221,7 +221,7 @@ namespace ETHotfix
             }
             catch (Exception e) {
                 Log.Error(e);
-                return Response.UnknowError;
+                return Response.UnknownError;
             }
         }
 

@@ -53,7 +53,7 @@ namespace ETHotfix
             }
             catch (System.Exception e) {
                 Log.Error(e);
-                return Response.UnknowError;
+                return Response.UnknownError;
             }
         }
 
@@ -85,7 +85,7 @@ namespace ETHotfix
             }
             catch (System.Exception e) {
                 Log.Error(e);
-                return Response.UnknowError;
+                return Response.UnknownError;
             }
         }
 
@@ -118,7 +118,7 @@ namespace ETHotfix
             }
             catch (System.Exception e) {
                 Log.Error(e);
-                return Response.UnknowError;
+                return Response.UnknownError;
             }
         }
 
