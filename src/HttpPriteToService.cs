@@ -112,7 +112,7 @@ namespace ETHotfix
             var gameUserId = LoginChannelUS.GameUserId(cpUid);
             if (gameUserId == null) return false;
             var r = await InnerCommand.Send(dist.LoginServer.InnerIPPort, MsgId.ReqRoleInfoByAccountOnLineServerId,
-                                            new DData("account", ChannelHelper.FormatAccount(gameUserId, GameChannel.MyCard),
+                                            new DData("account", ChannelHelper.FormatAccount(gameUserId, GameChannel.PriteTo),
                                                       "dist", dist.DistIdStr));
             return ErrType.IsSuccess(r) && r.QueryString("role") == roleId;
         }

@@ -8,6 +8,6 @@ namespace ETHotfix
     [HttpHandler(AppType.Manager, "/usmall/")]
     public class HttpUSMallService : HttpJPMallService
     {
-        protected override string Channel => ChannelHelper.Format(GameChannel.MyCard);
+        protected override string Channel => ChannelHelper.Format(GameChannel.PriteTo);
     }
 }

@@ -11,7 +11,7 @@ namespace ETHotfix
 {
     public class LoginChannelUS : ILoginChannel
     {
-        public override string Channel => ChannelHelper.Format(GameChannel.US);
+        public override string Channel => ChannelHelper.Format(GameChannel.PriteTo);
 
         public override ETTask<DData> Login(DData args)
         {
@@ -146,7 +146,7 @@ namespace ETHotfix
 
             string userId = GameUserId(cpUserId);
             if (userId == null ||
-                account != ChannelHelper.FormatAccount(userId, GameChannel.US) ||
+                account != ChannelHelper.FormatAccount(userId, GameChannel.PriteTo) ||
                 args.QueryString("userId") != userId ||
                 user.QueryString("userId") != userId ||
                 user.QueryString("cpUserId") != cpUserId)

@@ -22,7 +22,7 @@ namespace ETHotfix
         public override bool CheckAvailable(Role role)
         {
             User pu = role?.Player?.User;
-            if (Available && pu is not null && pu.ChannelType == GameChannel.Channel_US)
+            if (Available && pu is not null && pu.ChannelType == GameChannel.PriteTo)
             {
                 // 判断设备平台是否一致
                 return (pu.GetString("platform") ?? "android") == Config.Platform;

@@ -1,9 +1,6 @@
 namespace ETModel
 {
-    /// <summary>
-    /// The SDK channels an account comes from. The LD/PriteTo channel is one value under the four
-    /// names its callers use (US, Channel_US, PriteTo, MyCard).
-    /// </summary>
+    /// <summary>The SDK channels an account comes from.</summary>
     public enum GameChannel
     {
         None = 0,
@@ -16,10 +13,7 @@ namespace ETModel
         QianQuick = 7,
         RenmeDor = 8,
         RenmeDorJapan = 9,
-        US = 10,
-        Channel_US = US,
-        PriteTo = US,
-        MyCard = US,
+        PriteTo = 10,
         WelsaRix = 11,
         YS = 12,
         YouMeng = 13,
