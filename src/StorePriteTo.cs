@@ -21,11 +21,11 @@ namespace ETHotfix
 
         public override bool CheckAvailable(Role role)
         {
-            User pu = role?.Player?.User;
-            if (Available && pu is not null && pu.ChannelType == GameChannel.PriteTo)
+            User user = role?.Player?.User;
+            if (Available && user is not null && user.ChannelType == GameChannel.PriteTo)
             {
                 // 判断设备平台是否一致
-                return (pu.GetString("platform") ?? "android") == Config.Platform;
+                return (user.GetString("platform") ?? "android") == Config.Platform;
             }
             return false;
         }
@@ -62,62 +62,62 @@ namespace ETHotfix
 
             // 支付还未验签，因此不能保证传上来的 cpOrderId 等值真实有效
             // 但根据验签逻辑，cpOrderId 只能用于查询而不能用于修改
-            string orderId2 = args.QueryString("orderId", null);
+            string orderId = args.QueryString("orderId", null);
 
             var maybe = new DData();
             maybe.Set("payTime", args.Query("createDate"));
             maybe.Set("uid", args.Query("uid"));
 
             // 计费点支付成功
-            await UpdateBill(order, orderId2, order.PayMode, order.Currency, order.GetPrice(), 1, maybe.ToString());
+            await UpdateBill(order, orderId, order.PayMode, order.Currency, order.GetPrice(), 1, maybe.ToString());
             return RESULT(0);
         }
 
         private int ValidateBill(OrderLog order, DData args)
         {
-            string BILL = order.BillNo;
+            string billNo = order.BillNo;
 
             PriteToServerConfig config = ConfigOf(order.Store);
             if (config is null)
             {
-                Trace("Bill {0} belongs to store({1}).", BILL, order.Store);
+                Trace("Bill {0} belongs to store({1}).", billNo, order.Store);
                 return 2;
             }
             // args: productCount:1 productId:'SG001'
             // orderId:'26331105110946900' roleId:'20114' cpOrderId:'FmCOA83BOLE4QF'
             // uid:'6631430e-4811-485c-b7c2-cd1db59d0ba7' createDate:'2011-05-11 09:46:10' amount:'24.65'
-            string account2 = args.QueryString("cpUid", null);
-            string orderId2 = args.QueryString("orderId", null);
+            string cpUid = args.QueryString("cpUid", null);
+            string orderId = args.QueryString("orderId", null);
 
-            if (args.QueryString("cpOrderId", null) != BILL)
+            if (args.QueryString("cpOrderId", null) != billNo)
             {
-                Trace("Bill {0} cpOrderId({1}) mismatch.", BILL, args.Query("cpOrderId"));
+                Trace("Bill {0} cpOrderId({1}) mismatch.", billNo, args.Query("cpOrderId"));
                 return 5;
             }
-            else if (string.IsNullOrEmpty(orderId2) || (!string.IsNullOrEmpty(order.OrderId) && order.OrderId != orderId2))
+            else if (string.IsNullOrEmpty(orderId) || (!string.IsNullOrEmpty(order.OrderId) && order.OrderId != orderId))
             {
                 // 芝麻支付内部系统产生的，用于敏感类请求或对接各个通道时使用
-                Trace("Bill {0} orderId({1}/{2}) mismatch.", BILL, order.OrderId, orderId2);
+                Trace("Bill {0} orderId({1}/{2}) mismatch.", billNo, order.OrderId, orderId);
                 return 2;
             }
-            else if (string.IsNullOrEmpty(account2) || LoginChannelUS.GameUserId(account2) != order.Account)
+            else if (string.IsNullOrEmpty(cpUid) || LoginChannelUS.GameUserId(cpUid) != order.Account)
             {
-                Trace("Bill {0} account mismatch.", BILL);
+                Trace("Bill {0} account mismatch.", billNo);
                 return 2;
             }
             else if (string.IsNullOrWhiteSpace(args.QueryString("productId", null)))
             {
-                Trace("Bill {0} missing productId, product({1}).", BILL, order.Product);
+                Trace("Bill {0} missing productId, product({1}).", billNo, order.Product);
                 return 6;
             }
             // 检查货币与价格
             int total = order.GetPrice();
             if (order.Currency != "USD" ||
-                !TryParseCents(args.QueryString("amount", null), out int A) || A != total ||
-                !TryParseCents(args.QueryString("notifyAmount", null), out int N) || N != total)
+                !TryParseCents(args.QueryString("amount", null), out int amount) || amount != total ||
+                !TryParseCents(args.QueryString("notifyAmount", null), out int notifyAmount) || notifyAmount != total)
             {
                 Trace("Bill {0} bad charge price({1}/{2}=>{3}/{4})",
-                    BILL, order.Currency, total, args.Query("amount"), args.Query("notifyAmount"));
+                    billNo, order.Currency, total, args.Query("amount"), args.Query("notifyAmount"));
                 return 7;
             }
 
