@@ -8,7 +8,7 @@ namespace ETHotfix
         public override ETTask<DData> Handle(DData args)
         {
             // Only cmd and the nested args reach the web admin; all other keys are dropped.
-            return WebAdminSystem.Request(SingleComponent<WebAdminComponent>.Instance, args.QueryString<string>("cmd", null), args.QueryData("args"));
+            return WebAdminSystem.Request(SingleComponent<WebAdminComponent>.Instance, args.QueryString("cmd", null), args.QueryData("args"));
         }
     }
 }

@@ -8,8 +8,8 @@ namespace ETHotfix
         public override ETTask<DData> Handle(DData args) {
             // An absent account or guid arrives as null and an absent dist as 0; nothing is
             // checked here.
-            return LoginServerComponentSystem.GMRegister(SingleComponent<LoginServerComponent>.Instance, args.QueryString<string>("account", null),
-                args.QueryInt("dist", 0), args.QueryString<string>("guid", null));
+            return LoginServerComponentSystem.GMRegister(SingleComponent<LoginServerComponent>.Instance, args.QueryString("account", null),
+                args.QueryInt("dist", 0), args.QueryString("guid", null));
         }
     }
 }

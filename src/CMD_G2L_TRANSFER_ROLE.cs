@@ -9,10 +9,10 @@ namespace ETHotfix
         {
             // account names the current owner and target the receiver; absent keys reach the
             // service as null rather than being rejected.
-            string source = args.QueryString<string>("account", null);
-            string target = args.QueryString<string>("target", null);
+            string source = args.QueryString("account", null);
+            string target = args.QueryString("target", null);
             int dist = args.QueryInt("dist", 0);
-            string role = args.QueryString<string>("role", null);
+            string role = args.QueryString("role", null);
             return LoginServerComponentSystem.CMD_G2L_TRANSFER_ROLE(SingleComponent<LoginServerComponent>.Instance, source, target, dist, role);
         }
     }

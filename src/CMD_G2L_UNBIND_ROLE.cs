@@ -8,7 +8,7 @@ namespace ETHotfix
         public override ETTask<DData> Handle(DData args) {
             // An absent account or role becomes null and an absent dist becomes 0; no checks
             // happen here.
-            return LoginServerComponentSystem.CMD_G2L_UNBIND_ROLE(SingleComponent<LoginServerComponent>.Instance, args.QueryString<string>("account", null), args.QueryInt("dist", 0), args.QueryString<string>("role", null));
+            return LoginServerComponentSystem.CMD_G2L_UNBIND_ROLE(SingleComponent<LoginServerComponent>.Instance, args.QueryString("account", null), args.QueryInt("dist", 0), args.QueryString("role", null));
         }
     }
 }

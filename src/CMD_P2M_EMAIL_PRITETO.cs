@@ -13,7 +13,7 @@ namespace ETHotfix
             // record; without _tid nothing is removed.
             if (!AdminResult.IsSuccess(result))
             {
-                string transactionId = args.QueryString<string>("_tid", null);
+                string transactionId = args.QueryString("_tid", null);
                 if (!string.IsNullOrEmpty(transactionId))
                 {
                     await ETModel.Mongo.Admin.DeleteAsync<AdminAuditLog>(v => v.Id == transactionId);

@@ -97,27 +97,6 @@ namespace ETModel
             return ToText(this.Query(key)) ?? defaultValue;
         }
 
-        public T QueryString<T>(string key, T defaultValue)
-        {
-            var value = this.Query(key);
-            if (value is T t)
-            {
-                return t;
-            }
-            if (value == null)
-            {
-                return defaultValue;
-            }
-            try
-            {
-                return (T)Convert.ChangeType(typeof(T) == typeof(string) ? ToText(value) : value, typeof(T), CultureInfo.InvariantCulture);
-            }
-            catch (Exception)
-            {
-                return defaultValue;
-            }
-        }
-
         public int QueryInt(string key, int defaultValue = 0)
         {
             return ToLong(this.Query(key), out var n) ? (int)n : defaultValue;
