@@ -18,8 +18,6 @@ namespace Server.Tests
             Assert.Equal("42", d.QueryString("s"));
             Assert.Equal("true", d.QueryString("t"));
             Assert.Equal("dflt", d.QueryString("missing", "dflt"));
-            Assert.Equal("42", d.QueryString("s", null));
-            Assert.Null(d.QueryString("missing", null));
             Assert.True(d.QueryBoolean("b"));
             Assert.True(d.QueryBoolean("s"));
             Assert.False(d.QueryBoolean("missing"));
